@@ -1,0 +1,11 @@
+namespace RalreVel.Kiosk.Core.Enums
+{
+    /// <summary>
+    /// Starts at 1; the parameterless PaymentResult leaves Result at 0.
+    /// </summary>
+    public enum PaymentResultType
+    {
+        Success = 1,
+        Fail = 2
+    }
+}

@@ -1,0 +1,12 @@
+namespace RalreVel.Kiosk.Core.Enums
+{
+    /// <summary>
+    /// OutOfService (0) is the default for a new Store.
+    /// </summary>
+    public enum StoreOnlineStatus : byte
+    {
+        OutOfService = 0,
+        UpAndRunning = 1,
+        Closed = 2
+    }
+}

@@ -1,0 +1,175 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Entity;
+using System.Linq;
+using System.Linq.Expressions;
+using AutoMapper;
+using RalreVel.Kiosk.Core.Domain.Menu;
+using RalreVel.Kiosk.Core.Dtos.Menu;
+using RalreVel.Kiosk.Core.Enums;
+using RalreVel.Kiosk.Core.Helpers;
+using RalreVel.Kiosk.Data.Infrastructure;
+using RalreVel.Kiosk.Data.Repositories;
+
+namespace RalreVel.Kiosk.Services.Menu
+{
+    public class CategoryService : ICategoryService
+    {
+        private readonly ICategoryRepository _categorysRepository;
+        private readonly IUnitOfWork _unitOfWork;
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        /// <param name="categorysRepository">Repository for Categories</param>
+        /// <param name="unitOfWork">UnitOfWork class</param>
+        public CategoryService(ICategoryRepository categorysRepository, IUnitOfWork unitOfWork)
+        {
+            _categorysRepository = categorysRepository;
+            _unitOfWork = unitOfWork;
+        }
+
+        /// <summary>
+        /// Get categories by Store Id
+        /// </summary>
+        /// <param name="storeId"></param>
+        /// <param name="applyDiscount">Apply discount to Wares</param>
+        /// <param name="checkDay">Check that category and wares are displayable now</param>
+        /// <returns>Return Categories result set</returns>
+        public IEnumerable<CategoryDto> GetCategoriesDtos(int storeId, bool applyDiscount = true, bool checkDay = true)
+        {
+            // Only categories not flagged deleted are loaded; a null IsDeleted counts as not
+            // deleted. Wares are eager-loaded because the checks below walk them.
+            var categories = _categorysRepository.GetMany(c => c.StoreId == storeId && c.IsDeleted != true)
+                .Include(c => c.Wares).ToList();
+
+            // With both flags false the entities map unchanged, so empty and deleted wares stay in
+            // the result.
+            if (applyDiscount || checkDay)
+                CheckCategories(categories, applyDiscount, checkDay);
+
+            // The DTOs are mapped from tracked entities whose price and ware list may already be
+            // changed in memory.
+            return Mapper.Map<IEnumerable<Category>, IEnumerable<CategoryDto>>(categories);
+        }
+
+        /// <summary>
+        /// Check that category and wares are displayable or not
+        /// </summary>
+        /// <param name="categories">Category enumerator</param>
+        /// <param name="applyDiscount">Apply Discount to wares</param>
+        /// <param name="checkDay">check day for displayable</param>
+        private void CheckCategories(List<Category> categories, bool applyDiscount, bool checkDay)
+        {
+            // Today's day is read once, so every ware is tested against the same day even if the
+            // call runs past midnight.
+            var dayOfWeek = DateHelper.ToDayInWeek();
+
+            //Remove Categories that not contain any ware
+            for (var i = categories.Count - 1; i >= 0; i--)
+            {
+                // Looping backwards keeps RemoveAt from shifting items not yet visited. This check
+                // runs before deleted or off-day wares are dropped, so a category can still come
+                // back with no wares.
+                if (!categories[i].Wares.Any())
+                    categories.RemoveAt(i);
+            }
+
+            foreach (var category in categories)
+            {
+                // A ware with a null IsDeleted is kept, as it is in the category query.
+                if (category.Wares.Any(w => w.IsDeleted == true))
+                    category.Wares = category.Wares.Where(w => w.IsDeleted != true).ToList();
+
+                // The loop walks a copy because wares are removed from the live collection inside
+                // it.
+                foreach (var ware in category.Wares.ToArray())
+                {
+                    // A ware set to All is shown every day; any other value must match today's
+                    // day.
+                    if (ware.DayOfWeek != DayInWeek.All && ware.DayOfWeek != dayOfWeek)
+                        category.Wares.Remove(ware);
+                    else
+                    {
+                        // The discount is an amount taken off the price, not a percentage: price
+                        // 10 with discount 2 gives 8. It changes the tracked entity, so a later
+                        // SaveChanges on the same unit of work would store the reduced price.
+                        if (applyDiscount)
+                            ware.Price = ware.Price - ware.DiscountPrice;
+                    }
+                }
+
+                // Only the first image content is used, stored as name plus format, e.g. "menu"
+                // and "png" give "menu.png".
+                var image = category.Contents.FirstOrDefault(w => w.ContentCategory == ContentCategory.Image);
+                if (image != null)
+                    category.Image = image.Name + "." + image.FileFormat;
+
+            }
+
+            // Ware images are attached after all filtering, so only wares that are still shown get
+            // one.
+            foreach (var ware in categories.SelectMany(c => c.Wares).ToList())
+            {
+                var wareImage = ware.Contents.FirstOrDefault(w => w.ContentCategory == ContentCategory.WareImage);
+                if (wareImage != null)
+                    ware.Image = wareImage.Name + "." + wareImage.FileFormat;
+            }
+        }
+
+        public void SaveChanges()
+        {
+            _unitOfWork.Commit();
+        }
+
+        public Category Get(int storeId, int storeCategoryId)
+        {
+            // StoreCategoryId is held as a string, so the int key is matched by its text form.
+            return _categorysRepository.Get(c => c.StoreId == storeId && c.StoreCategoryId == storeCategoryId.ToString());
+        }
+
+        public void Add(Category category)
+        {
+            _categorysRepository.Add(category);
+        }
+
+        public void Update(Category category)
+        {
+            _categorysRepository.Update(category);
+        }
+
+        public void AddWare(Category category, Ware ware)
+        {
+            // The ware is added to the stored category found by Id, not to the category object
+            // passed in; nothing is saved until SaveChanges.
+            var categoryInDb = _categorysRepository.GetById(category.Id);
+            categoryInDb.Wares.Add(ware);
+        }
+        public IQueryable<Category> GetRedundantCategories(int storeId, List<int> categoryIdList)
+        {
+            // Returns the store's categories whose Id is not in the list. With an empty list that
+            // is every category of the store.
+            return _categorysRepository.GetMany(c => c.StoreId == storeId && !categoryIdList.Contains(c.Id));
+        }
+
+        public void DeleteRange(IEnumerable<Category> forDelete)
+        {
+            foreach (var category in forDelete)
+            {
+                // Each entity is only marked for deletion; the rows go away on the next
+                // SaveChanges.
+                _categorysRepository.Delete(category);
+            }
+        }
+
+        /// <summary>
+        /// Dispose
+        /// </summary>
+        public void Dispose()
+        {
+            // Disposing the service also disposes the shared repository and unit of work.
+            _categorysRepository?.Dispose();
+            _unitOfWork?.Dispose();
+        }
+    }
+}
