@@ -31,6 +31,17 @@ namespace RalreVel.Kiosk.Printer
 
         public void PrintAccountingStandardFacture(PrintModel printModel, string printerName, string paperSize, int leftMargin)
         {
+            var printFactureUC = BuildFacture(printModel);
+
+            if (IsPrinterAvailable(printerName))
+                printFactureUC.PrintToPrinter(printerName, paperSize, leftMargin);
+        }
+
+        /// <summary>
+        /// Fills a receipt control from the model, without printing it.
+        /// </summary>
+        public PrintFactureUc BuildFacture(PrintModel printModel)
+        {
             var printFactureUC = new PrintFactureUc();
 
             var wareNameList = new ArrayList();
@@ -91,11 +102,11 @@ namespace RalreVel.Kiosk.Printer
                 }
             }
 
-            printFactureUC.AddMemberInfoText("کد اشتراک : ", FactureUcHorizontalAlignment.Right);
+            printFactureUC.AddMemberInfoText("کد اشتراک : ", 1);
 
             try
             {
-                printFactureUC.AddMemberInfoText("نام مشترک : " + printModel.MemberName, FactureUcHorizontalAlignment.Right);
+                printFactureUC.AddMemberInfoText("نام مشترک : " + printModel.MemberName, 1);
             }
             catch
             {
@@ -103,7 +114,7 @@ namespace RalreVel.Kiosk.Printer
 
             try
             {
-                printFactureUC.AddMemberInfoText("نشانی : " + printModel.Address, FactureUcHorizontalAlignment.Right);
+                printFactureUC.AddMemberInfoText("نشانی : " + printModel.Address, 1);
             }
             catch
             {
@@ -111,13 +122,13 @@ namespace RalreVel.Kiosk.Printer
 
             try
             {
-                printFactureUC.AddMemberInfoText("تلفن : " + printModel.MobileNumber, FactureUcHorizontalAlignment.Right);
+                printFactureUC.AddMemberInfoText("تلفن : " + printModel.MobileNumber, 1);
             }
             catch
             {
             }
 
-            printFactureUC.AddSaloonFacture("", FactureUcHorizontalAlignment.Right);
+            printFactureUC.AddSaloonFacture("", 1);
             printFactureUC.PrintNumber = 1;
 
             double totalPrice = 0;
@@ -171,8 +182,8 @@ namespace RalreVel.Kiosk.Printer
             printFactureUC.DocumentName = "Novapos POS Facture - " + DateTime.Now.ToString("yy_MM_dd HH_mm_ss");
 
             
-            printFactureUC.AddToRestaurantInfo(printModel.RestaurantName, FactureUcHorizontalAlignment.Right);
-            printFactureUC.AddToRestaurantInfo("کیوسک فروش", FactureUcHorizontalAlignment.Right);
+            printFactureUC.AddToRestaurantInfo(printModel.RestaurantName, 1);
+            printFactureUC.AddToRestaurantInfo("کیوسک فروش", 1);
 
             printFactureUC.PayOffType = "";
 
@@ -202,8 +213,7 @@ namespace RalreVel.Kiosk.Printer
             // final layout.
             printFactureUC.Refresh();
 
-            if (IsPrinterAvailable(printerName))
-                printFactureUC.PrintToPrinter(printerName, paperSize, leftMargin);
+            return printFactureUC;
         }
 
         private bool IsPrinterAvailable(string printerName)

@@ -224,7 +224,7 @@ namespace RalreVel.Kiosk.WebServer.Api
                     List<int> priceList = null;
                     switch (paymentAccountType)
                     {
-                        case PaymentAccountType.Global:
+                        case PaymentAccountType.DefaultAccount:
                             priceList = null;
                             break;
                         case PaymentAccountType.PerStore:
@@ -254,7 +254,7 @@ namespace RalreVel.Kiosk.WebServer.Api
                     result.PaymentAccountType = paymentAccountType;
                     result.PaymentPosType = _paymentPosType;
                     result.StoreBankPosId = order.Store.StoreBankPosId;
-                    if (result.Result == PaymentResultType.Successful)
+                    if (result.Result == PaymentResultType.Succeed)
                     {
                         _orderEventService.Add(orderId, OrderStatus.Paid, result);
                         order.StoreBankPosId = order.Store.StoreBankPosId;

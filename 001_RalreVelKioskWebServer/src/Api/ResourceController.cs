@@ -36,7 +36,7 @@ namespace RalreVel.Kiosk.WebServer.Api
 
                 switch (resouce.ContentType)
                 {
-                    case ContentType.File:
+                    case ContentType.Picture:
                         fileName = resourceUrl + "\\" + resouce.Name + "." + resouce.FileFormat;
                         break;
                     default:

@@ -83,7 +83,7 @@ namespace RalreVel.Kiosk.WebServer.Api
                 var store = _storeService.Get(storeId);
                 // Any status other than Open, not just Closed, yields a 403 with the store's name
                 // in the message, so the kiosk can tell staff which restaurant is not responding.
-                if (status != StoreOnlineStatus.Open) return new StoreResponse(HttpStatusCode.Forbidden, $"رستوران {store.Name} پاسخگو نمی باشد. لطفا به مهماندار اطلاع دهید.");
+                if (status != StoreOnlineStatus.UpAndRunning) return new StoreResponse(HttpStatusCode.Forbidden, $"رستوران {store.Name} پاسخگو نمی باشد. لطفا به مهماندار اطلاع دهید.");
                 return Ok(new { status = status.ToString() });
             }
             catch (Exception e)

@@ -194,7 +194,7 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
                     var fileFormat = ContentTypeHelper.GetFileFormat(contentType);
                     // The bytes are decoded as an image before saving. A body that is not a valid
                     // image throws here, and the record stays unmarked.
-                    Image.FromStream(new MemoryStream(await response.Content.ReadAsByteArrayAsync())).Save(_imagePath + "\\" + content.Name + "." + fileFormat);
+                    Image.FromStream(new MemoryStream(await response.Content.ReadAsByteArrayAsync())).Save(Path.Combine(_imagePath, content.Name + "." + fileFormat));
 
                     content.OriginalFileName = content.Name;
                     content.FileFormat = fileFormat;
@@ -275,7 +275,7 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
                             _categoryService.SaveChanges();
                         }
 
-                        UpdateStoreStatus(StoreOnlineStatus.Enabled);
+                        UpdateStoreStatus(StoreOnlineStatus.UpAndRunning);
                     }
                 }
             }
@@ -308,7 +308,7 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
                 var contentFile = new ContentFile
                 {
                     ContentType = ContentType.Picture,
-                    ContentCategory = ContentCategory.Category,
+                    ContentCategory = ContentCategory.MenuCategoryButton,
                     Name = Guid.NewGuid().ToString(),
                     WareCategoryId = categoryId,
                     StoreContentId = onlineCategoryDto.ImageId,
@@ -577,7 +577,7 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
                 var contentFile = new ContentFile
                 {
                     ContentType = ContentType.Picture,
-                    ContentCategory = ContentCategory.Ware,
+                    ContentCategory = ContentCategory.MenuWareImage,
                     Name = Guid.NewGuid().ToString(),
                     WareId = wareId,
                     StoreContentId = wareDto.ImageId,

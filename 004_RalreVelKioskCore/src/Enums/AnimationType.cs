@@ -5,7 +5,7 @@ namespace RalreVel.Kiosk.Core.Enums
     /// </summary>
     public enum AnimationType
     {
-        Gif = 1,
-        Webm = 2,
+        Image = 1,
+        Video = 2,
     }
 }

@@ -14,6 +14,6 @@ namespace RalreVel.Kiosk.Core.Enums
         MenuBackground = 6,
         MenuCategoryButton = 7,
         MenuWareImage = 8,
-        StoreLogo = 9
+        StoreCategoryImage = 9
     }
 }

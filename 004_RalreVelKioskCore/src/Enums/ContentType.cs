@@ -5,7 +5,7 @@ namespace RalreVel.Kiosk.Core.Enums
     /// </summary>
     public enum ContentType : byte
     {
-        Image = 0,
+        Picture = 0,
         Audio = 1,
         Video = 2
     }

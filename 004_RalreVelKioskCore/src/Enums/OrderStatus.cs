@@ -7,17 +7,17 @@ namespace RalreVel.Kiosk.Core.Enums
     public enum OrderStatus : byte
     {
         UnDefined = 0,
-        Created = 1,
+        WaitingForPlace = 1,
         CheckStoreStatus = 2,
-        GoingToPay = 3,
-        PaymentFailed = 4,
-        PaymentSuccess = 5,
-        GoingToSendOrderToStore = 6,
-        SendOrderToStoreFailed = 7,
-        SendOrderToStoreSuccess = 8,
+        PaymentInProgress = 3,
+        FailedToPaid = 4,
+        Paid = 5,
+        PlacingInProgress = 6,
+        FailedToPlace = 7,
+        Placed = 8,
         GoingToPrint = 9,
-        GoingToSendPrintToPrintService = 10,
-        SendPrintToPrintServiceFailed = 11,
-        SendPrintToPrintServiceSuccess = 12
+        PrintInProgress = 10,
+        PrintFailed = 11,
+        PrintSuccessful = 12
     }
 }

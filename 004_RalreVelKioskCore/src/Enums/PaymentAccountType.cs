@@ -5,7 +5,7 @@ namespace RalreVel.Kiosk.Core.Enums
     /// </summary>
     public enum PaymentAccountType
     {
-        Single = 1,
-        Share = 2
+        DefaultAccount = 1,
+        PerStore = 2
     }
 }

@@ -5,19 +5,19 @@ namespace RalreVel.Kiosk.Core.Enums
     /// </summary>
     public enum PaymentFailureReason
     {
-        UnKnown = 0,
-        GlobalError = 1,
-        ConnectionError = 2,
+        Unknown = 0,
+        OtherReason = 1,
+        FailedToConnectToServer = 2,
         Timeout = 3,
-        BadInputData = 4,
-        BadSwipeCard = 5,
-        CanceldByUser = 6,
-        IncorrectPassword = 7,
-        AccountBalanceInsufficient = 8,
-        CardValidationDateExpired = 9,
+        InvalidOrBrokenData = 4,
+        CardNotProperlyReaded = 5,
+        ClientAbortedTransaction = 6,
+        WrongPassword = 7,
+        InsufficientInventory = 8,
+        CardExpired = 9,
         InvalidCard = 10,
         InvalidTerminal = 11,
-        PriceOverflow = 12,
-        TooManyIncorrectPassword = 13,
+        ExceedFromMaximumTransactionAmount = 12,
+        ExceedFromMaximumPasswordLimit = 13,
     }
 }

@@ -5,7 +5,7 @@ namespace RalreVel.Kiosk.Core.Enums
     /// </summary>
     public enum PaymentResultType
     {
-        Success = 1,
-        Fail = 2
+        Succeed = 1,
+        Failed = 2
     }
 }

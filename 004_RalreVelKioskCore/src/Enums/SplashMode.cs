@@ -5,7 +5,7 @@ namespace RalreVel.Kiosk.Core.Enums
     /// </summary>
     public enum SplashMode
     {
-        Simple = 1,
-        ThreePart = 2
+        Static = 1,
+        Dynamic = 2
     }
 }

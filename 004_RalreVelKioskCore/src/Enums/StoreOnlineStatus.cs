@@ -5,7 +5,7 @@ namespace RalreVel.Kiosk.Core.Enums
     /// </summary>
     public enum StoreOnlineStatus : byte
     {
-        OutOfService = 0,
+        Disabled = 0,
         UpAndRunning = 1,
         Closed = 2
     }

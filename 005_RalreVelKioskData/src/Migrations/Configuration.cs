@@ -7,11 +7,7 @@ namespace RalreVel.Kiosk.Data.Migrations
     using System.Data.Entity;
     using System.Data.Entity.Migrations;
     using System.Linq;
-    using RalreVel.Kiosk.Core.Domain.Front;
     using RalreVel.Kiosk.Core.Domain.Menu;
-    using RalreVel.Kiosk.Core.Domain.Order;
-    using RalreVel.Kiosk.Core.Domain.Papers;
-    using RalreVel.Kiosk.Core.Domain.Quiz;
     using RalreVel.Kiosk.Core.Domain.Store;
     using System.Text;
     using System.Data.Entity.Validation;

@@ -87,7 +87,7 @@ namespace RalreVel.Kiosk.Services.Menu
                 {
                     // A ware set to All is shown every day; any other value must match today's
                     // day.
-                    if (ware.DayOfWeek != DayInWeek.All && ware.DayOfWeek != dayOfWeek)
+                    if (ware.DayOfWeek != DayInWeek.AllDays && ware.DayOfWeek != dayOfWeek)
                         category.Wares.Remove(ware);
                     else
                     {
@@ -101,7 +101,7 @@ namespace RalreVel.Kiosk.Services.Menu
 
                 // Only the first image content is used, stored as name plus format, e.g. "menu"
                 // and "png" give "menu.png".
-                var image = category.Contents.FirstOrDefault(w => w.ContentCategory == ContentCategory.Image);
+                var image = category.Contents.FirstOrDefault(w => w.ContentCategory == ContentCategory.MenuCategoryButton);
                 if (image != null)
                     category.Image = image.Name + "." + image.FileFormat;
 
@@ -111,7 +111,7 @@ namespace RalreVel.Kiosk.Services.Menu
             // one.
             foreach (var ware in categories.SelectMany(c => c.Wares).ToList())
             {
-                var wareImage = ware.Contents.FirstOrDefault(w => w.ContentCategory == ContentCategory.WareImage);
+                var wareImage = ware.Contents.FirstOrDefault(w => w.ContentCategory == ContentCategory.MenuWareImage);
                 if (wareImage != null)
                     ware.Image = wareImage.Name + "." + wareImage.FileFormat;
             }

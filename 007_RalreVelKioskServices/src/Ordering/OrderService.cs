@@ -113,7 +113,7 @@ namespace RalreVel.Kiosk.Services.Ordering
             var today = DateTime.Now.Date;
 
             var num =
-                _orderRepository.GetMany(o => o.StoreId == storeId && o.DateCreated >= today).Max(o => o.FactureNo) ??
+                _orderRepository.GetMany(o => o.StoreId == storeId && o.DateCreated >= today).Max(o => (int?)o.FactureNo) ??
                 0;
 
             return num + 1;

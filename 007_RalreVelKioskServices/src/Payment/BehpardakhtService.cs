@@ -21,7 +21,7 @@ namespace RalreVel.Kiosk.Services.Payment
             this.terminalAddress = terminalAddress;
         }
 
-        public PaymentResult DoPayment(int orderId, int price, PaymentAccountType accountType = PaymentAccountType.CreditCard,
+        public PaymentResult DoPayment(int orderId, int price, PaymentAccountType accountType = PaymentAccountType.DefaultAccount,
             List<int> priceList = null)
         {
             TcpClient tcpClient = null;
@@ -117,7 +117,7 @@ namespace RalreVel.Kiosk.Services.Payment
                     {
                         OrderId = orderId,
                         Price = price,
-                        Result = PaymentResultType.Success,
+                        Result = PaymentResultType.Succeed,
                         Message = ""
                     };
 

@@ -9,6 +9,6 @@ namespace RalreVel.Kiosk.Services.Payment
         /// <summary>
         /// priceList is optional and is null unless passed; accountType defaults to Single.
         /// </summary>
-        PaymentResult DoPayment(int orderId, int price, PaymentAccountType accountType = PaymentAccountType.Single, List<int> priceList = null);
+        PaymentResult DoPayment(int orderId, int price, PaymentAccountType accountType = PaymentAccountType.DefaultAccount, List<int> priceList = null);
     }
 }

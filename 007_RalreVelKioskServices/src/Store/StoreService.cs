@@ -12,8 +12,6 @@ using RalreVel.Kiosk.Core.Helpers;
 using RalreVel.Kiosk.Core.ViewModels.Store;
 using RalreVel.Kiosk.Data.Infrastructure;
 using RalreVel.Kiosk.Data.Repositories;
-using StoreWare = RalreVel.Kiosk.Core.Dtos.Store.StoreWare;
-using StoreWareImage = RalreVel.Kiosk.Core.Dtos.Store.StoreWareImage;
 
 namespace RalreVel.Kiosk.Services.Store
 { 

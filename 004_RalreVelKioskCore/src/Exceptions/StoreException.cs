@@ -1,0 +1,11 @@
+using System;
+
+namespace RalreVel.Kiosk.Core.Exceptions
+{
+    public class StoreException : Exception
+    {
+        public StoreException(string message) : base(message)
+        {
+        }
+    }
+}

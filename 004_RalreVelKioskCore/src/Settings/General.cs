@@ -1,0 +1,16 @@
+namespace RalreVel.Kiosk.Core.Settings
+{
+    /// <summary>
+    /// Site paths of the kiosk's images, and the log folder found at start-up.
+    /// </summary>
+    public static class General
+    {
+        public static string LogPath { get; set; }
+
+        public static string ImagesRepoPath { get; } = "/Images/Repo/";
+
+        public static string NoFoodImagePath { get; } = "/Images/no-food.png";
+
+        public static string StoreDefaultLogoImagePath { get; } = "/Images/store-logo.png";
+    }
+}

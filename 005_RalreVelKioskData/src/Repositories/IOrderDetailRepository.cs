@@ -1,0 +1,9 @@
+namespace RalreVel.Kiosk.Data.Repositories
+{
+    using Core.Domain.Ordering;
+    using Infrastructure;
+
+    public interface IOrderDetailRepository : IRepository<OrderDetail>
+    {
+    }
+}

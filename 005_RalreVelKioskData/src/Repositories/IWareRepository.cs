@@ -1,0 +1,9 @@
+namespace RalreVel.Kiosk.Data.Repositories
+{
+    using Core.Domain.Menu;
+    using Infrastructure;
+
+    public interface IWareRepository : IRepository<Ware>
+    {
+    }
+}

@@ -1,0 +1,26 @@
+// Stand-in for Autofac's ASP.NET MVC integration (Autofac.Mvc5, not served here): only the members
+// this project calls.
+using System;
+using System.Reflection;
+using System.Web.Mvc;
+using Autofac.Builder;
+using Autofac.Features.Scanning;
+
+namespace Autofac.Integration.Mvc
+{
+    public static class RegistrationExtensions
+    {
+        /// <summary>
+        /// Registers the MVC controllers (IController classes named *Controller) of the assemblies,
+        /// one instance per request scope.
+        /// </summary>
+        public static IRegistrationBuilder<object, ScanningActivatorData, DynamicRegistrationStyle>
+            RegisterControllers(this ContainerBuilder builder, params Assembly[] controllerAssemblies)
+        {
+            return builder.RegisterAssemblyTypes(controllerAssemblies)
+                .Where(t => typeof(IController).IsAssignableFrom(t)
+                            && t.Name.EndsWith("Controller", StringComparison.Ordinal))
+                .InstancePerRequest();
+        }
+    }
+}
