@@ -39,9 +39,8 @@ namespace RalreVel.Kiosk.WebServer.Api
                     return General.StoreDefaultLogoImagePath;
                 }
 
-                // Plain concatenation, so KioskImagePath must end with a separator and FileFormat
-                // must include its leading dot.
-                var basename = _repoPath + contentFile.Name + contentFile.FileFormat;
+                // Joined as ResourceController joins it: the stored FileFormat has no leading dot.
+                var basename = _repoPath + "\\" + contentFile.Name + "." + contentFile.FileFormat;
                 return basename;
             }
             catch (Exception exc)

@@ -7,10 +7,10 @@ namespace RalreVel.Kiosk.Core.Settings
     {
         public static string LogPath { get; set; }
 
-        public static string ImagesRepoPath { get; } = "/Images/Repo/";
+        public static string ImagesRepoPath { get; } = "/images/repo/";
 
-        public static string NoFoodImagePath { get; } = "/Images/no-food.png";
+        public static string NoFoodImagePath { get; } = "/images/no-food.png";
 
-        public static string StoreDefaultLogoImagePath { get; } = "/Images/store-logo.png";
+        public static string StoreDefaultLogoImagePath { get; } = "/images/store-logo.png";
     }
 }

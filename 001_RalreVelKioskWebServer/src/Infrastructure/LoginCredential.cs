@@ -1,4 +1,4 @@
-namespace RalreVel.Kiosk.WebServer.Models
+namespace RalreVel.Kiosk.WebServer.Infrastructure
 {
     /// <summary>
     /// Body of the customer club's login (POST api/User/LoginByCredential).

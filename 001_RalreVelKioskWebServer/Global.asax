@@ -1,0 +1,1 @@
+<%@ Application Inherits="RalreVel.Kiosk.WebServer.MvcApplication" Language="C#" %>
