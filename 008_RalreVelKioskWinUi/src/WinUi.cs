@@ -21,6 +21,7 @@ namespace RalreVel.Kiosk.WinUi
         private readonly UiConfiguration _ui;
         private PrintService _printService;
         private Synchronizer _synchronizer;
+        private bool _exitRequested;
 
         public WinUi()
         {
@@ -66,6 +67,10 @@ namespace RalreVel.Kiosk.WinUi
             if (keyData == LoginKeys)
             {
                 _ui.Login();
+                // Closed here, once the login dialog's loop has ended: closing the window from
+                // inside that loop leaves Mono's main loop running.
+                if (_exitRequested)
+                    Close();
                 return true;
             }
             return base.ProcessCmdKey(ref msg, keyData);
@@ -77,14 +82,14 @@ namespace RalreVel.Kiosk.WinUi
         }
 
         /// <summary>
-        /// The admin menu, shown after a successful login; its Exit closes the window.
+        /// The admin menu, shown after a successful login; its Exit closes the window when the
+        /// login has ended.
         /// </summary>
         public void RaiseMenu()
         {
             using (var menu = new AdminMenu(_ui.Fullscreen))
             {
-                if (menu.ShowDialog(this) == DialogResult.Abort)
-                    Close();
+                _exitRequested = menu.ShowDialog(this) == DialogResult.Abort;
             }
         }
     }

@@ -53,6 +53,7 @@ namespace RalreVel.Kiosk.WinUi.Controls
             if (refusal != null)
             {
                 MessageBox.Show(this, refusal, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                _password.Focus();
                 _password.SelectAll();
                 return;
             }
