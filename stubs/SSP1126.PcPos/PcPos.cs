@@ -82,6 +82,8 @@ namespace SSP1126.PcPos.BaseClasses
                 throw new ArgumentException("The shared amounts do not add up to the amount.");
             }
 
+            StandIn.LastSharedAmounts = sharedAmounts;
+
             string code;
             string transactionNumber;
             StandIn.Take(out code, out transactionNumber);
@@ -125,6 +127,11 @@ namespace SSP1126.PcPos
         private static readonly object Gate = new object();
         private static string _code;
         private static string _transactionNumber;
+
+        /// <summary>
+        /// The per-account split of the last purchase started (comma-separated), as the terminal shows it.
+        /// </summary>
+        public static string LastSharedAmounts { get; internal set; }
 
         public static void NextApprove(string transactionNumber)
         {

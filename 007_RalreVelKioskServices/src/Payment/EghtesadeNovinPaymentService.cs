@@ -180,9 +180,9 @@ namespace RalreVel.Kiosk.Services.Payment
 
                 var parsedMsg = Parse(new string(strBuffer));
 
-                // A socket found closed after the read is reported as a timeout, before the parsed
-                // reply is used.
-                if (!socket.Connected)
+                // A socket found closed after the read, or closed with no reply, is reported as a
+                // timeout, before the parsed reply is used.
+                if (received == 0 || !socket.Connected)
                 {
                     payResult.Result = PaymentResultType.Failed;
                     payResult.FailureReason = PaymentFailureReason.Timeout;
