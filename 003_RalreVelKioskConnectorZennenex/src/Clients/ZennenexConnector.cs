@@ -100,6 +100,7 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
             Logger.Info("Init Store " + store?.Name);
             try
             {
+                Store = store;
                 if (store == null)
                 {
                     throw new StoreException("Store is NULL");
@@ -109,7 +110,6 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
                     throw new StoreAddressException("Store address missing");
                 }
                 _storeId = store.Id;
-                Store = store;
                 _interfaceKey = store.InterfaceKey;
                 // The 50-second timeout applies to every request this connector makes, including
                 // image downloads and order posts.
