@@ -25,7 +25,7 @@ mkdir -p "$site/App_Data"
 cd "$site"
 MONO_IOMAP=all nohup fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:9000 > App_Data/fastcgi.log 2>&1 &
 for i in $(seq 1 60); do
-  curl -s -o /dev/null -m 60 http://127.0.0.1:1234/ && { echo "site on http://127.0.0.1:1234/"; exit 0; }
+  curl -sf -o /dev/null -m 60 http://127.0.0.1:1234/ && { echo "site on http://127.0.0.1:1234/"; exit 0; }
   sleep 1
 done
 echo "the site did not answer; see $site/App_Data/fastcgi.log" >&2

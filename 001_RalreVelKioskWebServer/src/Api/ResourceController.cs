@@ -37,7 +37,7 @@ namespace RalreVel.Kiosk.WebServer.Api
                 switch (resouce.ContentType)
                 {
                     case ContentType.Picture:
-                        fileName = resourceUrl + "\\" + resouce.Name + "." + resouce.FileFormat;
+                        fileName = Path.Combine(resourceUrl, resouce.Name + "." + resouce.FileFormat);
                         break;
                     default:
                         return NotFound();

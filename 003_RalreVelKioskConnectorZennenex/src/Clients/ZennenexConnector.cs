@@ -340,7 +340,7 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
                     foreach (var contentFile in images)
                     {
                         _contentFileService.DeletePermanent(contentFile);
-                        var filePath = _imagePath + "\\" + contentFile.Name + "." + contentFile.FileFormat;
+                        var filePath = Path.Combine(_imagePath, contentFile.Name + "." + contentFile.FileFormat);
                         if (File.Exists(filePath))
                         {
                             File.Delete(filePath);
@@ -607,7 +607,7 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
                     foreach (var contentFile in images)
                     {
                         _contentFileService.DeletePermanent(contentFile);
-                        var filePath = _imagePath + "\\" + contentFile.Name + "." + contentFile.FileFormat;
+                        var filePath = Path.Combine(_imagePath, contentFile.Name + "." + contentFile.FileFormat);
                         if (File.Exists(filePath))
                         {
                             File.Delete(filePath);
