@@ -94,8 +94,8 @@ namespace RalreVel.Kiosk.WebServer.Application
         private static async Task ScheduleLog()
         {
             var props = new NameValueCollection();
-            // An empty property collection gives the default scheduler name, so this appears to be
-            // the same scheduler used for store jobs, whose JobFactory is later replaced.
+            // An empty property collection names this scheduler 'QuartzScheduler', apart from the
+            // default scheduler of the store jobs, whose JobFactory is replaced.
             IScheduler scheduler = await new StdSchedulerFactory(props).GetScheduler();
 
             await scheduler.Start();

@@ -65,16 +65,6 @@ namespace RalreVel.Kiosk.Services.Menu
             // call runs past midnight.
             var dayOfWeek = DateHelper.ToDayInWeek();
 
-            //Remove Categories that not contain any ware
-            for (var i = categories.Count - 1; i >= 0; i--)
-            {
-                // Looping backwards keeps RemoveAt from shifting items not yet visited. This check
-                // runs before deleted or off-day wares are dropped, so a category can still come
-                // back with no wares.
-                if (!categories[i].Wares.Any())
-                    categories.RemoveAt(i);
-            }
-
             foreach (var category in categories)
             {
                 // A ware with a null IsDeleted is kept, as it is in the category query.
@@ -105,6 +95,16 @@ namespace RalreVel.Kiosk.Services.Menu
                 if (image != null)
                     category.Image = image.Name + "." + image.FileFormat;
 
+            }
+
+            //Remove Categories that not contain any ware
+            for (var i = categories.Count - 1; i >= 0; i--)
+            {
+                // Looping backwards keeps RemoveAt from shifting items not yet visited. This check
+                // runs after deleted or off-day wares are dropped, so no category comes back with
+                // no wares.
+                if (!categories[i].Wares.Any())
+                    categories.RemoveAt(i);
             }
 
             // Ware images are attached after all filtering, so only wares that are still shown get
