@@ -1,7 +1,7 @@
 namespace RalreVel.Kiosk.Core.Enums
 {
     /// <summary>
-    /// UnKnown (0) is the value an unset field holds.
+    /// Unknown (0) is the value an unset field holds.
     /// </summary>
     public enum PaymentFailureReason
     {

@@ -1,7 +1,7 @@
 namespace RalreVel.Kiosk.Core.Enums
 {
     /// <summary>
-    /// OutOfService (0) is the default for a new Store.
+    /// Disabled (0) is the default for a new Store.
     /// </summary>
     public enum StoreOnlineStatus : byte
     {
