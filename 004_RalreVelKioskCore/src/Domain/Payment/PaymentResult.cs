@@ -51,7 +51,7 @@ namespace RalreVel.Kiosk.Core.Domain.Payment
             TransactionNumber = transactionNumber;
         }
         /// <summary>
-        /// FailureReason keeps its default, UnKnown (0).
+        /// FailureReason keeps its default, Unknown (0).
         /// </summary>
         public PaymentResult(int orderId, int result, string message, string transactionNumber)
         {
