@@ -18,6 +18,7 @@ using RalreVel.Kiosk.Services.Ordering;
 using RalreVel.Kiosk.Services.Resource;
 using RalreVel.Kiosk.Services.Store;
 using RalreVel.Kiosk.Stubs.CustomerClub;
+using RalreVel.Kiosk.Tests.WebServer;
 using RalreVel.Kiosk.WebServer.Api;
 using Xunit;
 using StoreEntity = RalreVel.Kiosk.Core.Domain.Store.Store;
@@ -74,23 +75,19 @@ namespace RalreVel.Kiosk.Tests.Club
         }
 
         /// <summary>
-        /// Runs action with one appSetting changed. Mono builds AppSettings afresh (read-only) from its cached
-        /// configuration on every read, so the setting is changed in that cached configuration.
+        /// Runs action with one appSetting changed.
         /// </summary>
         private static T WithSetting<T>(string key, string value, Func<T> action)
         {
             var old = ConfigurationManager.AppSettings[key];
-            var system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            var configuration = (Configuration)system.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system);
-            var setting = configuration.AppSettings.Settings[key];
-            setting.Value = value;
+            Site.SetAppSetting(key, value);
             try
             {
                 return action();
             }
             finally
             {
-                setting.Value = old;
+                Site.SetAppSetting(key, old);
             }
         }
 

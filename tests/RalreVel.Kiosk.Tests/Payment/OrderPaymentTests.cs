@@ -2,19 +2,17 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Reflection;
 using System.Threading;
 using System.Web.Http;
 using Autofac;
-using Autofac.Core.Lifetime;
 using RalreVel.Kiosk.Core.Domain.Ordering;
 using RalreVel.Kiosk.Core.Domain.Payment;
 using RalreVel.Kiosk.Core.Domain.Store;
 using RalreVel.Kiosk.Core.Enums;
 using RalreVel.Kiosk.Data.Context;
 using RalreVel.Kiosk.Services.General;
+using RalreVel.Kiosk.Tests.WebServer;
 using RalreVel.Kiosk.WebServer.Api;
-using RalreVel.Kiosk.WebServer.App_Start;
 using Xunit;
 
 namespace RalreVel.Kiosk.Tests.Payment
@@ -30,8 +28,7 @@ namespace RalreVel.Kiosk.Tests.Payment
 
         public OrderPaymentTests(DatabaseFixture db)
         {
-            if (Bootstrapper.Container == null)
-                typeof(Bootstrapper).GetMethod("SetAutofacContainer", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            Site.Start();
         }
 
         [Theory]
@@ -91,7 +88,7 @@ namespace RalreVel.Kiosk.Tests.Payment
 
         private static HttpResponseMessage Pay(int orderId)
         {
-            using (var scope = Bootstrapper.Container.BeginLifetimeScope(MatchingScopeLifetimeTags.RequestLifetimeScopeTag))
+            using (var scope = Site.Request())
             {
                 var controller = scope.Resolve<OrderController>();
                 controller.Request = new HttpRequestMessage();
@@ -102,7 +99,7 @@ namespace RalreVel.Kiosk.Tests.Payment
 
         private static void Configure(PaymentPosType posType, PaymentAccountType accountType)
         {
-            using (var scope = Bootstrapper.Container.BeginLifetimeScope(MatchingScopeLifetimeTags.RequestLifetimeScopeTag))
+            using (var scope = Site.Request())
             {
                 var settings = scope.Resolve<ISettingService>();
                 settings.AddOrUpdate("PaymentPosType", ((int)posType).ToString(), null);
