@@ -36,7 +36,15 @@ namespace RalreVel.Kiosk.WebServer.Api
         [Route("store", Name = "StoreRoute")]
         public IHttpActionResult GetStores()
         {
-            return Ok();
+            try
+            {
+                return Ok(_storeService.GetStoresViewModels());
+            }
+            catch (Exception e)
+            {
+                Logger.Error(e.Message, e);
+                return InternalServerError();
+            }
         }
 
         [Route("store/category")]

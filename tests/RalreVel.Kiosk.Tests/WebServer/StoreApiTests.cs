@@ -89,6 +89,18 @@ namespace RalreVel.Kiosk.Tests.WebServer
         }
 
         [Fact]
+        public void StoresRouteListsStoredStoresWithTheirCategoryName()
+        {
+            var food = Site.Add(new Store { Name = "route food", Category = new StoreCategory { Name = "fast food" } });
+            var plain = Site.Add(new Store { Name = "route plain", IsActive = true });
+
+            var stores = Site.Get("store").Json();
+
+            Assert.Equal("fast food", (string)stores.Single(s => (int)s["Id"] == food.Id)["CategoryName"]);
+            Assert.Equal("route plain", (string)stores.Single(s => (int)s["Id"] == plain.Id)["Name"]);
+        }
+
+        [Fact]
         public void AdminStoreDtosAreFilteredByNamePagedByNameAndCarryTheLogoPath()
         {
             Site.Add(new Store { Name = "adm-c" });
