@@ -39,17 +39,17 @@ namespace RalreVel.Kiosk.Services.Menu
         public IEnumerable<CategoryDto> GetCategoriesDtos(int storeId, bool applyDiscount = true, bool checkDay = true)
         {
             // Only categories not flagged deleted are loaded; a null IsDeleted counts as not
-            // deleted. Wares are eager-loaded because the checks below walk them.
+            // deleted. Wares are eager-loaded because the checks below walk them. They are read
+            // untracked, so the changes below never reach the database or a later call.
             var categories = _categorysRepository.GetMany(c => c.StoreId == storeId && c.IsDeleted != true)
-                .Include(c => c.Wares).ToList();
+                .Include(c => c.Wares).AsNoTracking().ToList();
 
             // With both flags false the entities map unchanged, so empty and deleted wares stay in
             // the result.
             if (applyDiscount || checkDay)
                 CheckCategories(categories, applyDiscount, checkDay);
 
-            // The DTOs are mapped from tracked entities whose price and ware list may already be
-            // changed in memory.
+            // The DTOs are mapped from the untracked entities as changed above.
             return Mapper.Map<IEnumerable<Category>, IEnumerable<CategoryDto>>(categories);
         }
 
@@ -82,8 +82,7 @@ namespace RalreVel.Kiosk.Services.Menu
                     else
                     {
                         // The discount is an amount taken off the price, not a percentage: price
-                        // 10 with discount 2 gives 8. It changes the tracked entity, so a later
-                        // SaveChanges on the same unit of work would store the reduced price.
+                        // 10 with discount 2 gives 8.
                         if (applyDiscount)
                             ware.Price = ware.Price - ware.DiscountPrice;
                     }

@@ -101,7 +101,7 @@ namespace RalreVel.Kiosk.Services.Ordering
 
         public int? GetStoreIdByOrderId(int orderId)
         {
-            return _orderRepository.GetById(orderId).StoreId;
+            return _orderRepository.GetById(orderId)?.StoreId;
         }
 
         /// <summary>

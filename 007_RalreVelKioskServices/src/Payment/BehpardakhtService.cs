@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
@@ -57,9 +58,15 @@ namespace RalreVel.Kiosk.Services.Payment
                 // 180000 ms, which is 3 minutes, gives the customer time to finish on the device
                 // before the read times out.
                 networkStream.ReadTimeout = int.Parse("180000");
-                // One Read call is taken as the whole reply. The rest of the buffer stays zero
-                // bytes after the JSON text.
-                networkStream.Read(receiveBytes, 0, receiveBytes.Length);
+                // Reads until the reply's closing brace, which may come in more than one segment.
+                // The rest of the buffer stays zero bytes after the JSON text.
+                var read = 0;
+                while (Array.IndexOf(receiveBytes, (byte)'}', 0, read) < 0)
+                {
+                    var count = networkStream.Read(receiveBytes, read, receiveBytes.Length - read);
+                    if (count == 0) break;
+                    read += count;
+                }
                 // A missing key in the reply makes ParseJson throw a KeyNotFoundException. The
                 // catch below turns that into a Failed result.
                 var doneTrans = JsonConvert.DeserializeObject<Dictionary<string, string>>(Encoding.UTF8.GetString(receiveBytes));

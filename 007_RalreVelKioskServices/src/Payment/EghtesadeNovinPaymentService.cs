@@ -167,14 +167,24 @@ namespace RalreVel.Kiosk.Services.Payment
                 }
 
                 var postData = Encoding.ASCII.GetBytes(req);
-                socket.Send(postData);
 
                 // Receive the response form the server
                 var buffer = new byte[1024];
-                // A single Receive is expected to hold the whole reply. Anything beyond 1024 bytes
-                // or arriving in a later segment is not read. The bytes are decoded as UTF-8
-                // although the request is ASCII.
-                var received = socket.Receive(buffer);
+                var received = 0;
+                // 180000 ms, which is 3 minutes, gives the customer time to finish on the device. A
+                // connection error or no reply in that time counts as no reply below.
+                socket.ReceiveTimeout = 180000;
+                try
+                {
+                    socket.Send(postData);
+                    // A single Receive is expected to hold the whole reply. Anything beyond 1024
+                    // bytes or arriving in a later segment is not read. The bytes are decoded as
+                    // UTF-8 although the request is ASCII.
+                    received = socket.Receive(buffer);
+                }
+                catch (SocketException)
+                {
+                }
                 var strBuffer = new char[received];
                 Encoding.UTF8.GetDecoder().GetChars(buffer, 0, received, strBuffer, 0);
 
@@ -201,15 +211,15 @@ namespace RalreVel.Kiosk.Services.Payment
         }
 
         /// <summary>
-        /// Terminal id and card number are copied whatever the outcome. Only ResponseCode 0 is
-        /// success, and unlisted codes fail as Unknown.
+        /// Terminal id and card number are copied whatever the outcome. Only ResponseCode 0 of a
+        /// valid reply is success; unlisted codes and a reply that does not parse fail as Unknown.
         /// </summary>
         private static void DecodeResponse(Response response,PaymentResult result)
         {
             result.TerminalId = response.TerminalId;
             result.CustomerCardNo = response.CustomerCardNo;
 
-            switch (response.ResponseCode)
+            switch (response.Valid ? response.ResponseCode : -1)
             {
                 case 0:
                     result.Result = PaymentResultType.Succeed;

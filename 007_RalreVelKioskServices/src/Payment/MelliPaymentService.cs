@@ -40,7 +40,7 @@ namespace RalreVel.Kiosk.Services.Payment
                 // A new terminal object is built for each payment. The timeout arrays are passed
                 // as they stand: the first response slot allows 60000 and the rest 5000, with
                 // three retry slots of 5000 each.
-                var paymentProcess = new PcPosBusiness
+                using (var paymentProcess = new PcPosBusiness
                 {
                     PcPosIp = _terminalAddress,
                     PcPosPort = _port,
@@ -48,13 +48,12 @@ namespace RalreVel.Kiosk.Services.Payment
                     Pc2PosAmount = price.ToString(),
                     PcPosRetryTimeOut = new[] { 5000, 5000, 5000 },
                     PcPosResponseTimeout = new[] { 60000, 5000, 5000 }
-                };
+                })
+                {
+                    var pcposSaleRes = paymentProcess.SyncSaleTransaction();
 
-                var pcposSaleRes = paymentProcess.SyncSaleTransaction();
-
-                PcPosSaleResult(pcposSaleRes, paymentResult);
-
-                paymentProcess.Dispose();
+                    PcPosSaleResult(pcposSaleRes, paymentResult);
+                }
             }
             catch (Exception exc)
             {
@@ -99,7 +98,7 @@ namespace RalreVel.Kiosk.Services.Payment
             else
             {
                 result.Result = PaymentResultType.Failed;
-                result.Message = e.OptionalField;
+                result.Message = "تراکنش ناموفق";
                 result.FailureReason = PaymentFailureReason.Unknown;
             }
         }

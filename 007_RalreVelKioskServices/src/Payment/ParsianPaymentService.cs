@@ -63,7 +63,8 @@ namespace RalreVel.Kiosk.Services.Payment
                 }
 
                 // The handler is attached before sending so the reply cannot be missed. It is
-                // detached after the wait so reusing the instance does not stack handlers.
+                // detached after the wait, or a failure, so reusing the instance does not stack
+                // handlers.
                 pcpos.GetResponse += ResponseReady;
 
                 pcpos.send_transaction();
@@ -77,14 +78,16 @@ namespace RalreVel.Kiosk.Services.Payment
                     if((DateTime.Now - start).TotalSeconds > 25)
                         break;
                 }
-
-                pcpos.GetResponse -= ResponseReady;
             }
             catch (Exception exc)
             {
                 result.Result = PaymentResultType.Failed;
                 result.FailureReason = PaymentFailureReason.OtherReason;
                 result.Message = "تراکنش ناموفق";
+            }
+            finally
+            {
+                pcpos.GetResponse -= ResponseReady;
             }
 
             return result;
@@ -119,6 +122,8 @@ namespace RalreVel.Kiosk.Services.Payment
             if (code != null)
                 switch (code)
                 {
+                    case "00":
+                        return "تراکنش با موفقیت انجام شد";
                     case "12":
                         return "تراکنش نامعتبر است";
                     case "50":

@@ -76,7 +76,7 @@ namespace RalreVel.Kiosk.Services.Payment
 
             terminal.Initialization(this._responseLanguage, TimeOut, this._asyncType);
 
-            return false;
+            return true;
         }
 
         public PaymentResult DoPayment(
@@ -87,11 +87,13 @@ namespace RalreVel.Kiosk.Services.Payment
         {
             this._orderId = orderId;
             var purchaseInitialization = PurchaseInitialization(_terminalAddress);
-            if (purchaseInitialization )
+            if (!purchaseInitialization )
             {
                 return new PaymentResult(EmptyOrderId, FailedTransAction, "تراکنش در زمان مورد نظر برقرار نشد-خطا در اتصال به دستگاه", "", PaymentFailureReason.FailedToConnectToServer);
             }
             terminateProcess = false;
+            // A terminal that returns no result fails this payment, not with the last one's result.
+            result = new PaymentResult(_orderId, FailedTransAction, "خطایی در هنگام تراکنش اتفاق افتاده است.", "", PaymentFailureReason.Unknown);
             var posResult = new PosResult();
 
 

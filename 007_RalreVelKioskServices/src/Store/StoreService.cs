@@ -52,8 +52,11 @@ namespace RalreVel.Kiosk.Services.Store
         public StoreViewModel GetViewModel(int id)
         {
             var store = Get(id);
+            if (store == null)
+            {
+                throw new StoreException("Store is NULL");
+            }
             var model = Mapper.Map<Core.Domain.Store.Store, StoreViewModel>(store);
-            // Throws if no store has this id, because store is dereferenced without a check.
             var logo = store.OwnedContents.FirstOrDefault(s => s.ContentCategory == Core.Enums.ContentCategory.StoreCategoryImage);
             if (logo != null)
             {

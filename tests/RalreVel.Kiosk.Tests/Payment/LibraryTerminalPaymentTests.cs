@@ -72,12 +72,21 @@ namespace RalreVel.Kiosk.Tests.Payment
             Assert.Equal(7, result.OrderId);
             Assert.NotEmpty(result.Message);
         }
+
+        [Fact]
+        public void NoTerminalAddressFailsToConnect()
+        {
+            var result = new SamanPaymentService("").DoPayment(7, 25000);
+
+            Assert.Equal(PaymentResultType.Failed, result.Result);
+            Assert.Equal(PaymentFailureReason.FailedToConnectToServer, result.FailureReason);
+        }
     }
 
     public class ParsianPaymentTests
     {
         [Theory]
-        [InlineData("00", PaymentResultType.Succeed, null, "4711")]
+        [InlineData("00", PaymentResultType.Succeed, "تراکنش با موفقیت انجام شد", "4711")]
         [InlineData(null, PaymentResultType.Failed, "لغو درخواست", null)]
         [InlineData("55", PaymentResultType.Failed, "رمز کارت اشتباه است", null)]
         public void ReplyIsMapped(string code, PaymentResultType expected, string message, string transactionNumber)
@@ -91,8 +100,7 @@ namespace RalreVel.Kiosk.Tests.Payment
 
             Assert.Equal(expected, result.Result);
             Assert.Equal(transactionNumber, result.TransactionNumber);
-            if (message != null)
-                Assert.Equal(message, result.Message);
+            Assert.Equal(message, result.Message);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using PosTerminalStandIn;
 using RalreVel.Kiosk.Core.Domain.Payment;
@@ -65,15 +66,21 @@ namespace RalreVel.Kiosk.Tests.Payment
             Assert.Equal(PaymentFailureReason.FailedToConnectToServer, result.FailureReason);
         }
 
-        [Fact]
-        public void TerminalClosingWithoutReplyFails()
+        [Theory]
+        [InlineData(null)] // closes without a reply
+        [InlineData("@@PNA@@")] // a cut reply
+        public void TerminalWithoutAWholeReplyFails(string reply)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             var mute = new Thread(() =>
             {
                 using (var client = listener.AcceptTcpClient())
+                {
                     client.GetStream().Read(new byte[1024], 0, 1024);
+                    if (reply != null)
+                        client.GetStream().Write(Encoding.ASCII.GetBytes(reply), 0, reply.Length);
+                }
             });
             mute.Start();
 

@@ -82,13 +82,14 @@ namespace RalreVel.Kiosk.Tests.Services
         }
 
         [Fact]
-        public void FinalPriceOfUnknownOrderIsZero()
+        public void UnknownOrderHasZeroFinalPriceAndNoStore()
         {
             WithOrders(s =>
             {
                 Order order;
                 Assert.Equal(0, s.GetOrderFinalPrice(int.MaxValue, out order));
                 Assert.Null(order);
+                Assert.Null(s.GetStoreIdByOrderId(int.MaxValue));
                 return 0;
             });
         }

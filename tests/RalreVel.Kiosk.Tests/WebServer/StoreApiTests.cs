@@ -1,3 +1,4 @@
+using System.Data.Entity;
 using System.Linq;
 using System.Net;
 using Autofac;
@@ -6,6 +7,8 @@ using RalreVel.Kiosk.Core.Domain.Resource;
 using RalreVel.Kiosk.Core.Domain.Store;
 using RalreVel.Kiosk.Core.Enums;
 using RalreVel.Kiosk.Core.Helpers;
+using RalreVel.Kiosk.Data.Context;
+using RalreVel.Kiosk.Services.Menu;
 using RalreVel.Kiosk.Services.Store;
 using Xunit;
 
@@ -52,6 +55,28 @@ namespace RalreVel.Kiosk.Tests.WebServer
             Assert.Equal("cheese", (string)ware["Extras"].Single()["Name"]);
             var drinks = menu.Single(c => (string)c["Name"] == "drinks");
             Assert.Equal(new[] { "/images/no-food.png", "/images/no-food.png" }, new[] { (string)drinks["Image"], (string)drinks["Wares"][0]["Image"] });
+        }
+
+        [Fact]
+        public void MenuReadTwiceAndSavedKeepsTheStoredPricesAndWares()
+        {
+            var otherDay = (DayInWeek)(((int)DateHelper.ToDayInWeek() + 1) % 7);
+            var store = Site.Add(new Store { Name = "twice store", WareCategories = { new Category { Name = "main",
+                Wares = { new Ware { Name = "pizza", Price = 1000, DiscountPrice = 150 }, new Ware { Name = "other day", DayOfWeek = otherDay } } } } });
+            using (var scope = Site.Request())
+            {
+                var categories = scope.Resolve<ICategoryService>();
+                categories.GetCategoriesDtos(store.Id);
+                Assert.Equal(850, categories.GetCategoriesDtos(store.Id).Single().Wares.Single().Price);
+                categories.SaveChanges();
+            }
+
+            using (var context = ApplicationDbContext.Create())
+            {
+                var wares = context.Categories.Include(c => c.Wares).Single(c => c.StoreId == store.Id).Wares;
+                Assert.Equal(new[] { "other day", "pizza" }, wares.Select(w => w.Name).OrderBy(n => n));
+                Assert.Equal(1000, wares.Single(w => w.Name == "pizza").Price);
+            }
         }
 
         [Fact]
