@@ -109,7 +109,9 @@ namespace RalreVel.Kiosk.Data.Infrastructure
             {
                 if (disposing)
                 {
-                    _dataContext?.Dispose();
+                    // The context belongs to the factory, which others share: only the reference
+                    // is dropped.
+                    _dataContext = null;
                 }
             }
 
@@ -118,9 +120,7 @@ namespace RalreVel.Kiosk.Data.Infrastructure
 
         public void Dispose()
         {
-            // Disposing the factory also disposes the shared context, which other holders of that
-            // factory still use.
-            DbFactory?.Dispose();
+            // The factory is left to its owner, since other holders of it still use its context.
             Dispose(true);
             GC.SuppressFinalize(this);
         }

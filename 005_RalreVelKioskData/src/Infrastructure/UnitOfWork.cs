@@ -27,9 +27,9 @@ namespace RalreVel.Kiosk.Data.Infrastructure
 
         public void Dispose()
         {
-            // Disposes the shared context through the factory and again directly.
-            _dbFactory?.Dispose();
-            _dbContext?.Dispose();
+            // The shared context is left to the factory's owner, since repositories on the same
+            // factory still use it.
+            _dbContext = null;
         }
 
     }

@@ -65,5 +65,20 @@ namespace RalreVel.Kiosk.Tests.Services
             }
             AssertSoftAndRemoved(ids);
         }
+
+        [Fact]
+        public void DisposingOneHolderLeavesTheSharedContextToTheOthers()
+        {
+            using (var dbFactory = new DbFactory())
+            {
+                var repository = new StoreRepository(dbFactory);
+                new SettingRepository(dbFactory).Dispose();
+                new UnitOfWork(dbFactory).Dispose();
+                var store = new StoreEntity { Name = "shared " + Guid.NewGuid().ToString("N") };
+                repository.Add(store);
+                new UnitOfWork(dbFactory).Commit();
+                Assert.NotNull(repository.GetById(store.Id));
+            }
+        }
     }
 }
