@@ -10,7 +10,7 @@ namespace Microsoft.Web.Administration
 {
     /// <summary>
     /// Works on its own copy of the configuration; CommitChanges publishes the copy so later
-    /// ServerManager instances see it.
+    /// ServerManager instances see it, and leaves this one's configuration read only, as IIS does.
     /// </summary>
     public class ServerManager : IDisposable
     {
@@ -39,8 +39,10 @@ namespace Microsoft.Web.Administration
                 foreach (var section in _applicationHost.LoadedSections)
                 {
                     Committed[section.SectionPath] = section.Collection.Select(e => e.Copy()).ToList();
+                    section.Collection.IsReadOnly = true;
                 }
             }
+            _applicationHost.IsReadOnly = true;
         }
 
         public void Dispose()
@@ -75,6 +77,8 @@ namespace Microsoft.Web.Administration
 
         internal IEnumerable<ConfigurationSection> LoadedSections => _sections.Values;
 
+        internal bool IsReadOnly { get; set; }
+
         /// <summary>Returns the section at the path (e.g. "system.webServer/staticContent").</summary>
         public ConfigurationSection GetSection(string sectionPath)
         {
@@ -82,6 +86,7 @@ namespace Microsoft.Web.Administration
             if (!_sections.TryGetValue(sectionPath, out var section))
             {
                 section = new ConfigurationSection(sectionPath, ServerManager.ReadCommitted(sectionPath));
+                section.Collection.IsReadOnly = IsReadOnly;
                 _sections[sectionPath] = section;
             }
             return section;
@@ -153,9 +158,12 @@ namespace Microsoft.Web.Administration
             return new ConfigurationElement(elementTagName);
         }
 
+        internal bool IsReadOnly { get; set; }
+
         public ConfigurationElement Add(ConfigurationElement element)
         {
             if (element == null) throw new ArgumentNullException(nameof(element));
+            if (IsReadOnly) throw new InvalidOperationException("The configuration is read only: it was committed by CommitChanges.");
             _elements.Add(element);
             return element;
         }

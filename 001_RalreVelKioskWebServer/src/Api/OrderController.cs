@@ -380,22 +380,26 @@ namespace RalreVel.Kiosk.WebServer.Api
 
         private string GetToken()
         {
-            if (_token.Count != 0)
+            // Requests arriving together take turns, so only one of them logs in.
+            lock (_token)
             {
-                var item = _token.Single();
-                if (item.Key >= DateTime.Now.AddHours(-23.0))
+                if (_token.Count != 0)
                 {
-                    return item.Value;
+                    var item = _token.Single();
+                    if (item.Key >= DateTime.Now.AddHours(-23.0))
+                    {
+                        return item.Value;
+                    }
                 }
+                _token.Clear();
+                var newToken = FetchNewToken();
+                if (string.IsNullOrEmpty(newToken))
+                {
+                    return "";
+                }
+                _token.Add(DateTime.Now, newToken);
+                return newToken;
             }
-            _token.Clear();
-            var newToken = FetchNewToken();
-            if (string.IsNullOrEmpty(newToken))
-            {
-                return "";
-            }
-            _token.Add(DateTime.Now, newToken);
-            return newToken;
         }
 
         private string FetchNewToken()

@@ -1,10 +1,12 @@
 using System;
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Web.Http;
 using RalreVel.Kiosk.Core.Enums;
+using RalreVel.Kiosk.Core.Responses;
 using RalreVel.Kiosk.Services.General;
 using RalreVel.Kiosk.Services.Ordering;
 using log4net;
@@ -38,6 +40,8 @@ namespace RalreVel.Kiosk.WebServer.Api
                 var printSend = SendPrint(orderId);
                 _orderEventService.Add(orderId, printSend ? OrderStatus.PrintSuccessful : OrderStatus.PrintFailed);
                 _orderEventService.SaveChanges();
+                if (!printSend)
+                    return new StoreResponse(HttpStatusCode.BadRequest, "در هنگام چاپ سفارش خطایی رخ داده است.");
 
                 return Ok(new
                 {
@@ -58,7 +62,7 @@ namespace RalreVel.Kiosk.WebServer.Api
         {
             try
             {
-                var httpClient = new HttpClient
+                using var httpClient = new HttpClient
                 {
                     BaseAddress = new Uri(_settingService.PrintServiceUrl),
                     Timeout = TimeSpan.FromSeconds(50)
@@ -67,11 +71,11 @@ namespace RalreVel.Kiosk.WebServer.Api
                 httpClient.DefaultRequestHeaders.Accept.Add(
                     new MediaTypeWithQualityHeaderValue("application/json"));
 
-                var source = new CancellationTokenSource();
+                using var source = new CancellationTokenSource();
                 var token = source.Token;
                 try
                 {
-                    var response = httpClient.GetAsync($"print/order/{orderId}", token).Result;
+                    using var response = httpClient.GetAsync($"print/order/{orderId}", token).Result;
                     if (response == null || !response.IsSuccessStatusCode)
                     {
                         return false;

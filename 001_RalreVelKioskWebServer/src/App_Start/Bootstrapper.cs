@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Web.Http;
 using System.Web.Mvc;
 using Autofac;
@@ -46,7 +47,7 @@ namespace RalreVel.Kiosk.WebServer.App_Start
         /// before jobs start, since the jobs resolve services from Container and read
         /// General.LogPath.
         /// </summary>
-        public static async void Run()
+        public static async Task Run()
         {
             // Reads the log folder from the first file appender in the log4net config; if none is
             // configured, General.LogPath stays unset and LogJob has no folder to clean.
@@ -72,8 +73,8 @@ namespace RalreVel.Kiosk.WebServer.App_Start
             Logger.Info("CheckSystem");
             CheckSystem();
 
-            // Declared async void, so an exception rethrown by JobScheduler.Start cannot be
-            // awaited or caught by the caller.
+            // An exception rethrown by JobScheduler.Start ends the returned task as faulted; the
+            // site goes on without its jobs.
             await JobScheduler.Start(Container);
         }
 
@@ -200,8 +201,6 @@ namespace RalreVel.Kiosk.WebServer.App_Start
                         mimeMap["fileExtension"] = ".webm";
                         mimeMap["mimeType"] = "video/webm";
                         staticContentCollection.Add(mimeMap);
-
-                        serverManager.CommitChanges();
                     }
 
                     var woffElement =
@@ -212,8 +211,6 @@ namespace RalreVel.Kiosk.WebServer.App_Start
                         mimeMap["fileExtension"] = ".woff";
                         mimeMap["mimeType"] = "font/x-woff";
                         staticContentCollection.Add(mimeMap);
-
-                        serverManager.CommitChanges();
                     }
 
                     var woff2Element =
@@ -224,9 +221,10 @@ namespace RalreVel.Kiosk.WebServer.App_Start
                         mimeMap["fileExtension"] = ".woff2";
                         mimeMap["mimeType"] = "application/font-woff2";
                         staticContentCollection.Add(mimeMap);
-
-                        serverManager.CommitChanges();
                     }
+
+                    // One commit for all three: after a commit the configuration is read only.
+                    serverManager.CommitChanges();
                 }
             }
             catch (Exception exc)

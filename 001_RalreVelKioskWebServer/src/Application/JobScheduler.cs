@@ -58,7 +58,7 @@ namespace RalreVel.Kiosk.WebServer.Application
             catch (Exception exc)
             {
                 Logger.Error(exc.Message, exc);
-                // Rethrown after logging; because Run is async void, this reaches no caller.
+                // Rethrown after logging; it faults the task that Bootstrapper.Run returns.
                 throw;
             }
         }

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Reflection;
+using System.Threading;
 using System.Web.Http;
 using System.Web.Http.Results;
 using RalreVel.Kiosk.Connector.Infrastructure;
@@ -142,6 +143,18 @@ namespace RalreVel.Kiosk.Tests.Club
 
             Assert.Equal((1000, "09120000001", ""), Discount("CLUB1000", 1000));
             Assert.NotEqual("stale", CachedToken.Single().Value);
+        }
+
+        [Fact]
+        public void RequestsArrivingTogetherWithNoTokenKeepOneToken()
+        {
+            CachedToken.Clear();
+            var requests = Enumerable.Range(0, 4).Select(i => new Thread(() => Discount("CLUB1000", 1000))).ToList();
+            requests.ForEach(r => r.Start());
+            requests.ForEach(r => r.Join());
+
+            Assert.Single(CachedToken);
+            Assert.Equal((1000, "09120000001", ""), Discount("CLUB1000", 1000));
         }
 
         private static int NewStore()

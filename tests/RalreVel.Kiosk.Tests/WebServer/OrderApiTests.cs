@@ -74,7 +74,7 @@ namespace RalreVel.Kiosk.Tests.WebServer
             var url = Site.FreeAddress();
             Site.SetSetting("PrintServiceUrl", url);
             var id = PreOrder(Site.Add(new Store { Name = "print store" }));
-            Assert.Equal(HttpStatusCode.OK, Site.Get($"order/{id}/print").StatusCode);
+            Assert.Equal(HttpStatusCode.BadRequest, Site.Get($"order/{id}/print").StatusCode);
 
             using (var printService = new System.Net.HttpListener())
             {

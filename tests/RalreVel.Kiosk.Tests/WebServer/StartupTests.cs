@@ -64,6 +64,21 @@ namespace RalreVel.Kiosk.Tests.WebServer
             Assert.Equal(new[] { ".webm", ".woff", ".woff2" }, mimeMaps.Select(m => m["fileExtension"].ToString()).OrderBy(e => e));
         }
 
+        [Fact]
+        public void AllowTimesThatDoNotParseFailTheStartTaskAndNotTheProcess()
+        {
+            Site.SetSetting("CollectingAllowTimes", "4:00-18:00");
+            try
+            {
+                Assert.IsType<FormatException>(Assert.Throws<AggregateException>(() => Bootstrapper.Run().Wait()).InnerException);
+            }
+            finally
+            {
+                Site.SetSetting("CollectingAllowTimes", "11:00-14:00 18:00-23:00");
+                LogScheduler().Shutdown(true).Wait();
+            }
+        }
+
         private static IScheduler LogScheduler() => new StdSchedulerFactory(new NameValueCollection()).GetScheduler().Result;
 
         [Fact]
