@@ -153,15 +153,17 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
         {
             try
             {
-                using (var scope = _container.BeginLifetimeScope())
+                // With injected services there is no container: the fields keep those services,
+                // and their owner disposes them.
+                using (var scope = _container?.BeginLifetimeScope())
                 {
-                    using (_categoryService = scope.Resolve<ICategoryService>())
-                    using (_contentFileService = scope.Resolve<IContentFileService>())
-                    using (_wareService = scope.Resolve<IWareService>())
+                    using (scope == null ? null : _categoryService = scope.Resolve<ICategoryService>())
+                    using (scope == null ? null : _contentFileService = scope.Resolve<IContentFileService>())
+                    using (scope == null ? null : _wareService = scope.Resolve<IWareService>())
                     {
                         // The services are assigned to fields because RequestImage uses
-                        // _contentFileService through the field. They are disposed when this block
-                        // ends.
+                        // _contentFileService through the field. Resolved ones are disposed when
+                        // this block ends.
                         foreach (var content in _contentFileService.GetStoreContentFiles(_storeId).Where(c => c.OriginalFileName == null))
                         {
                             // Blocks on each download. RequestImage catches its own errors, so one
@@ -223,12 +225,13 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
         {
             try
             {
-                using (var scope = _container.BeginLifetimeScope())
+                // As in UpdateResources, injected services are used as they are.
+                using (var scope = _container?.BeginLifetimeScope())
                 {
-                    using (_categoryService = scope.Resolve<ICategoryService>())
-                    using (_extraService = scope.Resolve<IExtraService>())
-                    using (_contentFileService = scope.Resolve<IContentFileService>())
-                    using (_wareService = scope.Resolve<IWareService>())
+                    using (scope == null ? null : _categoryService = scope.Resolve<ICategoryService>())
+                    using (scope == null ? null : _extraService = scope.Resolve<IExtraService>())
+                    using (scope == null ? null : _contentFileService = scope.Resolve<IContentFileService>())
+                    using (scope == null ? null : _wareService = scope.Resolve<IWareService>())
                     {
                         var responseTask = _client.GetAsync(string.Format(UrlGetMenu, _interfaceKey));
                         responseTask.Wait();
@@ -545,7 +548,7 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
                 var extrasToRemove = ware.Extras.Where(e => !extrasIds.Contains(e.Id)).ToList();
                 if (extrasToRemove.Count > 0)
                 {
-                    _extraService.DeleteRange(extrasToRemove);
+                    // Only the links go: other wares may still use these extras.
                     ware.Extras.DeleteRange(extrasToRemove);
                     _wareService.SaveChanges();
                 }
@@ -680,6 +683,8 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
             catch (Exception e)
             {
                 Logger.Error(e.Message, e);
+                // The sync stops here, so the store is not marked as running without its extras.
+                throw;
             }
         }
 
@@ -760,7 +765,11 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
                 int totalTaxPrice;
                 int totalDiscountPrice;
                 var orderDto = new ZennenexConverter().Convert(order);
-                _orderService.GetOrderTotalPrices(order, out totalPrice, out totalTaxPrice, out totalDiscountPrice);
+                if (_isWeb)
+                    _orderService.GetOrderTotalPrices(order, out totalPrice, out totalTaxPrice, out totalDiscountPrice);
+                else
+                    using (var scope = _container.BeginLifetimeScope())
+                        scope.Resolve<IOrderService>().GetOrderTotalPrices(order, out totalPrice, out totalTaxPrice, out totalDiscountPrice);
                 orderDto.TotalPrice = totalPrice;
                 orderDto.TotalDiscountPrice = totalDiscountPrice;
                 orderDto.TotalTaxPrice = totalTaxPrice;

@@ -81,6 +81,8 @@ namespace RalreVel.Kiosk.Tests.Connector
                 Assert.Equal(new[] { 350000, 35000, 31500 }, new[] { special.Price, special.DiscountPrice, special.TaxPrice });
                 Assert.Equal(new int?[] { 1 }, special.Extras.Select(e => e.StoreExtraId));
                 Assert.Equal(50000, Extras(store.Id).Single(e => e.StoreExtraId == 1).Price);
+                // The extra is only unlinked from the ware; the store still offers it.
+                Assert.Null(Extras(store.Id).Single(e => e.StoreExtraId == 2).IsDeleted);
                 var drinks = categories.Single(c => c.StoreCategoryId == "11");
                 Assert.True(drinks.IsDeleted);
                 Assert.DoesNotContain(Contents(store.Id), c => c.WareCategoryId == drinks.Id);
@@ -96,16 +98,19 @@ namespace RalreVel.Kiosk.Tests.Connector
             }
         }
 
-        [Fact]
-        public void UpdateResourcesDownloadsImagesAndMarksRecords()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void UpdateResourcesDownloadsImagesAndMarksRecords(bool web)
         {
             var folder = Path.Combine(Path.GetTempPath(), "kiosk-images-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             BackOffice.SetSetting("KioskPhysicalImagePath", folder);
             using (var server = BackOffice.Start())
+            using (var scope = IocContainer.Container.BeginLifetimeScope())
             {
                 var store = BackOffice.AddStore(server.BaseAddress, "store-key-2");
-                var connector = CollectorConnector(store);
+                var connector = Connector(scope, store, web);
                 connector.GetMenu();
                 connector.UpdateResources();
 
@@ -150,15 +155,17 @@ namespace RalreVel.Kiosk.Tests.Connector
             }
         }
 
-        [Fact]
-        public void PlaceOrderReturnsTheServersOrderId()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void PlaceOrderReturnsTheServersOrderId(bool web)
         {
             using (var server = BackOffice.Start())
             using (var scope = IocContainer.Container.BeginLifetimeScope())
             {
                 var store = BackOffice.AddStore(server.BaseAddress, "store-key-1");
 
-                var result = WebConnector(scope, store.Id).PlaceOrder(PizzaOrder());
+                var result = Connector(scope, store, web).PlaceOrder(PizzaOrder());
 
                 var taken = server.Orders.Single();
                 Assert.Equal(taken.OrderId, result.OrderId);
@@ -201,6 +208,11 @@ namespace RalreVel.Kiosk.Tests.Connector
         {
             using (var scope = IocContainer.Container.BeginLifetimeScope())
                 return scope.Resolve<IConnectorFactory>().Create(store);
+        }
+
+        private static IConnector Connector(ILifetimeScope scope, Store store, bool web)
+        {
+            return web ? WebConnector(scope, store.Id) : CollectorConnector(store);
         }
 
         /// <summary>
