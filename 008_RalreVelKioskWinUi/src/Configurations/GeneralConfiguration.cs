@@ -7,7 +7,7 @@ namespace RalreVel.Kiosk.WinUi.Configurations
 {
     /// <summary>
     /// Reads and writes the auto-start flags in the executable's config file, and sets up CefSharp
-    /// for the whole process.
+    /// for the whole process. Each write refreshes appSettings, so the next read sees it.
     /// </summary>
     internal class GeneralConfiguration
     {
@@ -51,6 +51,7 @@ namespace RalreVel.Kiosk.WinUi.Configurations
                     var configFile = ConfigurationManager.OpenExeConfiguration(Application.ExecutablePath);
                     configFile.AppSettings.Settings.Add(ConstAutoStartPrintService, false.ToString());
                     configFile.Save(ConfigurationSaveMode.Minimal);
+                    ConfigurationManager.RefreshSection("appSettings");
 
                     return false;
                 }
@@ -66,6 +67,7 @@ namespace RalreVel.Kiosk.WinUi.Configurations
                 // The key must already exist in the file; reading the getter once creates it.
                 configFile.AppSettings.Settings[ConstAutoStartPrintService].Value = value.ToString();
                 configFile.Save(ConfigurationSaveMode.Minimal);
+                ConfigurationManager.RefreshSection("appSettings");
             }
         }
 
@@ -79,6 +81,7 @@ namespace RalreVel.Kiosk.WinUi.Configurations
                     var configFile = ConfigurationManager.OpenExeConfiguration(Application.ExecutablePath);
                     configFile.AppSettings.Settings.Add(ConstAutoStartCollectorService, false.ToString());
                     configFile.Save(ConfigurationSaveMode.Minimal);
+                    ConfigurationManager.RefreshSection("appSettings");
 
                     return false;
                 }
@@ -93,6 +96,7 @@ namespace RalreVel.Kiosk.WinUi.Configurations
                 var configFile = ConfigurationManager.OpenExeConfiguration(Application.ExecutablePath);
                 configFile.AppSettings.Settings[ConstAutoStartCollectorService].Value = value.ToString();
                 configFile.Save(ConfigurationSaveMode.Minimal);
+                ConfigurationManager.RefreshSection("appSettings");
             }
         }
     }

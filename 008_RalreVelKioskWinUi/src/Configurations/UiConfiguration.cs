@@ -87,6 +87,7 @@ namespace RalreVel.Kiosk.WinUi.Configurations
             };
 
             pf.ShowDialog();
+            pf.Dispose();
         }
     }
 }
