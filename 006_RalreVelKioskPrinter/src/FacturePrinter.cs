@@ -31,10 +31,11 @@ namespace RalreVel.Kiosk.Printer
 
         public void PrintAccountingStandardFacture(PrintModel printModel, string printerName, string paperSize, int leftMargin)
         {
-            var printFactureUC = BuildFacture(printModel);
-
-            if (IsPrinterAvailable(printerName))
-                printFactureUC.PrintToPrinter(printerName, paperSize, leftMargin);
+            using (var printFactureUC = BuildFacture(printModel))
+            {
+                if (IsPrinterAvailable(printerName))
+                    printFactureUC.PrintToPrinter(printerName, paperSize, leftMargin);
+            }
         }
 
         /// <summary>

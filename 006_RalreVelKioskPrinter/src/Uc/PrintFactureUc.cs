@@ -27,6 +27,8 @@ namespace RalreVel.Kiosk.Printer.Uc
 
         private int dedicatedLinesForMemberInfo;
 
+        private int dedicatedLinesForSaloonInfo;
+
         private int dedicateLinesForMessage;
 
         private int dedicateLinesForRestaurantinfo;
@@ -612,8 +614,8 @@ namespace RalreVel.Kiosk.Printer.Uc
             {
                 this.saloonInfo = string.Concat(this.saloonInfo, text);
                 this.saloonInfo = string.Concat(this.saloonInfo, "\n");
-                this.dedicatedLinesForMemberInfo += numberOfLines;
-                this._lblsaloonFacture.Size = new System.Drawing.Size(272, 20 * (this.dedicatedLinesForMemberInfo + 1));
+                this.dedicatedLinesForSaloonInfo += numberOfLines;
+                this._lblsaloonFacture.Size = new System.Drawing.Size(272, 20 * (this.dedicatedLinesForSaloonInfo + 1));
                 this._lblsaloonFacture.Visible = true;
                 this._lblsaloonFacture.Text = this.saloonInfo.Trim();
             }
@@ -1378,8 +1380,8 @@ namespace RalreVel.Kiosk.Printer.Uc
             }
             try
             {
-                // Image.FromFile keeps the file open for as long as the image lives.
-                Image image = Image.FromFile(logoFile);
+                // Read from the file's bytes, so the file is not kept open while the image lives.
+                Image image = Image.FromStream(new MemoryStream(File.ReadAllBytes(logoFile)));
                 // Logos up to 1.5 times as wide as tall go in the 141x112 stretched box; wider
                 // ones go in the auto-sized box. A 300x200 image counts as the box (1.5), a
                 // 400x200 one as wide. The unused box is hidden.

@@ -108,14 +108,14 @@ namespace RalreVel.Kiosk.Printer.Uc{
 							// by the height of one line.
 							g.DrawString(thisButton.Text, 
 										thisButton.Font, 
-										new SolidBrush(GetColor(thisButton.ForeColor)), thisButton.Left + thisButton.Width / 2 - g.MeasureString(thisButton.Text, thisButton.Font).Width / 2.0F, 
+										new SolidBrush(GetColor(thisButton.ForeColor)), LeftMargin + thisButton.Left + thisButton.Width / 2 - g.MeasureString(thisButton.Text, thisButton.Font).Width / 2.0F, 
 										thisButton.Top + thisButton.Height / 2 - g.MeasureString("a", thisButton.Font).Height / 2.0F, 
 										new StringFormat());
 							break;
 						case "TextBox":
 							TextBox thisTextBox = ((TextBox)c);							
 							ControlPaint.DrawButton(g, LeftMargin + thisTextBox.Left, thisTextBox.Top, thisTextBox.Width, thisTextBox.Height, ButtonState.Pushed);							
-							g.FillRectangle(new SolidBrush(this.GetColor(thisTextBox.BackColor)), LeftMargin + (thisTextBox.Left + 1), (thisTextBox.Top + 1), thisTextBox.Width + 2, thisTextBox.Height - 2);
+							g.FillRectangle(new SolidBrush(this.GetColor(thisTextBox.BackColor)), LeftMargin + (thisTextBox.Left + 1), (thisTextBox.Top + 1), thisTextBox.Width - 2, thisTextBox.Height - 2);
 							g.DrawString(thisTextBox.Text, 
 										thisTextBox.Font, 
 										new SolidBrush(this.GetColor(thisTextBox.ForeColor)), LeftMargin + thisTextBox.Left + 2, thisTextBox.Top + thisTextBox.Height / 2 - g.MeasureString("a", thisTextBox.Font).Height / 2.0F, 
@@ -126,15 +126,15 @@ namespace RalreVel.Kiosk.Printer.Uc{
 							if(thisCheckBox.Checked)
 							{
 								// The box is drawn as a square half the control height wide.
-								ControlPaint.DrawCheckBox(g, thisCheckBox.Left, thisCheckBox.Top, thisCheckBox.Height / 2, thisCheckBox.Height / 2, ButtonState.Checked);															
+								ControlPaint.DrawCheckBox(g, LeftMargin + thisCheckBox.Left, thisCheckBox.Top, thisCheckBox.Height / 2, thisCheckBox.Height / 2, ButtonState.Checked);															
 							}
 							else
 							{
-								ControlPaint.DrawCheckBox(g, thisCheckBox.Left, thisCheckBox.Top, thisCheckBox.Height / 2, thisCheckBox.Height / 2, ButtonState.Normal);								
+								ControlPaint.DrawCheckBox(g, LeftMargin + thisCheckBox.Left, thisCheckBox.Top, thisCheckBox.Height / 2, thisCheckBox.Height / 2, ButtonState.Normal);								
 							}
 							g.DrawString(thisCheckBox.Text, 
 								thisCheckBox.Font, 
-								new SolidBrush(this.GetColor(thisCheckBox.ForeColor)), thisCheckBox.Right - thisCheckBox.Height - g.MeasureString(thisCheckBox.Text, thisCheckBox.Font).Width, thisCheckBox.Top, 
+								new SolidBrush(this.GetColor(thisCheckBox.ForeColor)), LeftMargin + thisCheckBox.Right - thisCheckBox.Height - g.MeasureString(thisCheckBox.Text, thisCheckBox.Font).Width, thisCheckBox.Top, 
 								new StringFormat());
 									
 							break;							
@@ -167,7 +167,7 @@ namespace RalreVel.Kiosk.Printer.Uc{
 							if(thisLabel.BackColor !=Color.White)
 								g.FillRectangle(new SolidBrush(this.GetColor(thisLabel.BackColor)), LeftMargin+thisLabel.Left, thisLabel.Top, thisLabel.Width, thisLabel.Height);
 							if(thisLabel.BorderStyle ==BorderStyle.FixedSingle)
-								g.DrawRectangle(new Pen(NegativeColor==true?Brushes.Black:Brushes.White), LeftMargin+thisLabel.Left, thisLabel.Top, thisLabel.Width, thisLabel.Height);
+								g.DrawRectangle(new Pen(NegativeColor==true?Brushes.White:Brushes.Black), LeftMargin+thisLabel.Left, thisLabel.Top, thisLabel.Width, thisLabel.Height);
 							if(thisLabel.BorderStyle ==BorderStyle.Fixed3D)
 								g.DrawRectangle(new Pen(Brushes.Red), LeftMargin+thisLabel.Left, thisLabel.Top, thisLabel.Width, thisLabel.Height);
 
