@@ -7,7 +7,7 @@ namespace RalreVel.Kiosk.WinUi.Configurations
 {
     /// <summary>
     /// Reads and writes the auto-start flags in the executable's config file, and sets up CefSharp
-    /// for the whole process. Each write refreshes appSettings, so the next read sees it.
+    /// for the whole process. The flags are read from the file itself, so a write is seen at once.
     /// </summary>
     internal class GeneralConfiguration
     {
@@ -43,15 +43,14 @@ namespace RalreVel.Kiosk.WinUi.Configurations
         {
             get
             {
-                string fetchValue = ConfigurationManager.AppSettings[ConstAutoStartPrintService];
+                var configFile = ConfigurationManager.OpenExeConfiguration(Application.ExecutablePath);
+                string fetchValue = configFile.AppSettings.Settings[ConstAutoStartPrintService]?.Value;
                 // A missing or empty key is written to the config file as "False", so the setter
                 // later finds the key.
                 if (string.IsNullOrEmpty(fetchValue))
                 {
-                    var configFile = ConfigurationManager.OpenExeConfiguration(Application.ExecutablePath);
                     configFile.AppSettings.Settings.Add(ConstAutoStartPrintService, false.ToString());
                     configFile.Save(ConfigurationSaveMode.Minimal);
-                    ConfigurationManager.RefreshSection("appSettings");
 
                     return false;
                 }
@@ -67,7 +66,6 @@ namespace RalreVel.Kiosk.WinUi.Configurations
                 // The key must already exist in the file; reading the getter once creates it.
                 configFile.AppSettings.Settings[ConstAutoStartPrintService].Value = value.ToString();
                 configFile.Save(ConfigurationSaveMode.Minimal);
-                ConfigurationManager.RefreshSection("appSettings");
             }
         }
 
@@ -75,13 +73,12 @@ namespace RalreVel.Kiosk.WinUi.Configurations
         {
             get
             {
-                string fetchValue = ConfigurationManager.AppSettings[ConstAutoStartCollectorService];
+                var configFile = ConfigurationManager.OpenExeConfiguration(Application.ExecutablePath);
+                string fetchValue = configFile.AppSettings.Settings[ConstAutoStartCollectorService]?.Value;
                 if (string.IsNullOrEmpty(fetchValue))
                 {
-                    var configFile = ConfigurationManager.OpenExeConfiguration(Application.ExecutablePath);
                     configFile.AppSettings.Settings.Add(ConstAutoStartCollectorService, false.ToString());
                     configFile.Save(ConfigurationSaveMode.Minimal);
-                    ConfigurationManager.RefreshSection("appSettings");
 
                     return false;
                 }
@@ -96,7 +93,6 @@ namespace RalreVel.Kiosk.WinUi.Configurations
                 var configFile = ConfigurationManager.OpenExeConfiguration(Application.ExecutablePath);
                 configFile.AppSettings.Settings[ConstAutoStartCollectorService].Value = value.ToString();
                 configFile.Save(ConfigurationSaveMode.Minimal);
-                ConfigurationManager.RefreshSection("appSettings");
             }
         }
     }
