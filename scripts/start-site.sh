@@ -3,10 +3,10 @@
 # fastcgi-mono-server4 under Mono, MONO_IOMAP=all. Stop it with: bash scripts/start-site.sh stop
 set -euo pipefail
 cd "$(dirname "$0")/.."
-site="$(pwd)/001_RalreVelKioskWebServer"
+site="$(pwd)/RalreVel.Kiosk.WebServer"
 pkill -f "fastcgi-mono-server4.exe /applications=/:$site" || true
 [ "${1:-}" = stop ] && exit 0
-dotnet build 001_RalreVelKioskWebServer/RalreVel.Kiosk.WebServer.csproj -nologo -v q -clp:ErrorsOnly
+dotnet build RalreVel.Kiosk.WebServer/RalreVel.Kiosk.WebServer.csproj -nologo -v q -clp:ErrorsOnly
 cat > /etc/nginx/conf.d/kiosk.conf <<CONF
 server {
     listen 127.0.0.1:1234;
