@@ -62,8 +62,8 @@ namespace RalreVel.Kiosk.Connector.Infrastructure
             // from the container.
             using (var scope = Container.BeginLifetimeScope())
             {
-                var settingService = new SettingController();
-                settingService.CheckSettings(scope.Resolve<ISettingService>());
+                var settingController = new SettingController();
+                settingController.CheckSettings(scope.Resolve<ISettingService>());
             }
 
             _isSet = true;
