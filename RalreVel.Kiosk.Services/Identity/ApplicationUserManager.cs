@@ -20,7 +20,7 @@ namespace RalreVel.Kiosk.Services.Identity
         public static ApplicationUserManager Create(IdentityFactoryOptions<ApplicationUserManager> options, IOwinContext context)
         {
             // Each manager gets a UserStore over the context for this OWIN request.
-            var manager = new ApplicationUserManager(new UserStore<ApplicationUser>(Configuratore.GetDbContext(context)));
+            var manager = new ApplicationUserManager(new UserStore<ApplicationUser>(Configurator.GetDbContext(context)));
             // Configure validation logic for usernames
             manager.UserValidator = new UserValidator<ApplicationUser>(manager)
             {

@@ -5,7 +5,7 @@ using RalreVel.Kiosk.Data.Context;
 
 namespace RalreVel.Kiosk.Data.Configuration
 {
-    public class Configuratore
+    public class Configurator
     {
         public static DbContext GetDbContext(IOwinContext context)
         {
