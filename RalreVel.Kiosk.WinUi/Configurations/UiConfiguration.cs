@@ -77,17 +77,17 @@ namespace RalreVel.Kiosk.WinUi.Configurations
         
         public void Login()
         {
-            var pf = new Password();
+            var passwordForm = new Password();
                                
-            pf.LoginSuccess += () =>
+            passwordForm.LoginSuccess += () =>
             {
                 // The admin menu is raised only after a successful login.
-                pf.Close();
+                passwordForm.Close();
                 _main.RaiseMenu();
             };
 
-            pf.ShowDialog();
-            pf.Dispose();
+            passwordForm.ShowDialog();
+            passwordForm.Dispose();
         }
     }
 }
