@@ -24,14 +24,14 @@ namespace RalreVel.Kiosk.WinUi.Configurations
             CefSharpSettings.ShutdownOnExit = false;
             CefSharpSettings.LegacyJavascriptBindingEnabled = true;
 
-            CefSettings cs = new CefSettings();
+            CefSettings cefSettings = new CefSettings();
 
-            cs.CefCommandLineArgs.Add("enable-media-stream", "enable-media-stream");            
+            cefSettings.CefCommandLineArgs.Add("enable-media-stream", "enable-media-stream");            
             // The mobile user agent makes pages serve their mobile layout.
-            cs.UserAgent = "Mozilla/5.0 (Linux; Android 7.0; SM-G930V Build/NRD90M) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/59.0.3071.125 Mobile Safari/537.36";
+            cefSettings.UserAgent = "Mozilla/5.0 (Linux; Android 7.0; SM-G930V Build/NRD90M) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/59.0.3071.125 Mobile Safari/537.36";
 
             // Must run once, before any ChromiumWebBrowser is created.
-            Cef.Initialize(cs, true, null);         
+            Cef.Initialize(cefSettings, true, null);         
         }
 
         public static void PostConfiguration()
