@@ -5,7 +5,7 @@ namespace RalreVel.Kiosk.Core.Enums
     /// </summary>
     public enum PaymentPosType
     {
-        EghtesaNovin = 1,
+        EghtesadeNovin = 1,
         Saderat = 2,
         Melli = 3,
         Saman = 4,

@@ -440,7 +440,7 @@ namespace RalreVel.Kiosk.WebServer.Api
             _paymentPosType = (PaymentPosType)_settingService.PaymentPosType;
             switch (_paymentPosType)
             {
-                case PaymentPosType.EghtesaNovin:
+                case PaymentPosType.EghtesadeNovin:
                     _paymentService = new EghtesadeNovinPaymentService(terminalAddress, 9053);
                     break;
                 case PaymentPosType.Saderat:
