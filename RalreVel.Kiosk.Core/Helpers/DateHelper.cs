@@ -10,7 +10,7 @@ namespace RalreVel.Kiosk.Core.Helpers
         /// </summary>
         public static DayInWeek ToDayInWeek()
         {
-            return (DayInWeek)(int)DateTime.Now.DayOfWeek;
+            return (DayInWeek)DateTime.Now.DayOfWeek;
         }
     }
 }
