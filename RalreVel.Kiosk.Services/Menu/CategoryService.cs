@@ -15,17 +15,17 @@ namespace RalreVel.Kiosk.Services.Menu
 {
     public class CategoryService : ICategoryService
     {
-        private readonly ICategoryRepository _categorysRepository;
+        private readonly ICategoryRepository _categoryRepository;
         private readonly IUnitOfWork _unitOfWork;
 
         /// <summary>
         /// Constructor
         /// </summary>
-        /// <param name="categorysRepository">Repository for Categories</param>
+        /// <param name="categoryRepository">Repository for Categories</param>
         /// <param name="unitOfWork">UnitOfWork class</param>
-        public CategoryService(ICategoryRepository categorysRepository, IUnitOfWork unitOfWork)
+        public CategoryService(ICategoryRepository categoryRepository, IUnitOfWork unitOfWork)
         {
-            _categorysRepository = categorysRepository;
+            _categoryRepository = categoryRepository;
             _unitOfWork = unitOfWork;
         }
 
@@ -41,7 +41,7 @@ namespace RalreVel.Kiosk.Services.Menu
             // Only categories not flagged deleted are loaded; a null IsDeleted counts as not
             // deleted. Wares are eager-loaded because the checks below walk them. They are read
             // untracked, so the changes below never reach the database or a later call.
-            var categories = _categorysRepository.GetMany(c => c.StoreId == storeId && c.IsDeleted != true)
+            var categories = _categoryRepository.GetMany(c => c.StoreId == storeId && c.IsDeleted != true)
                 .Include(c => c.Wares).AsNoTracking().ToList();
 
             // With both flags false the entities map unchanged, so empty and deleted wares stay in
@@ -124,31 +124,31 @@ namespace RalreVel.Kiosk.Services.Menu
         public Category Get(int storeId, int storeCategoryId)
         {
             // StoreCategoryId is held as a string, so the int key is matched by its text form.
-            return _categorysRepository.Get(c => c.StoreId == storeId && c.StoreCategoryId == storeCategoryId.ToString());
+            return _categoryRepository.Get(c => c.StoreId == storeId && c.StoreCategoryId == storeCategoryId.ToString());
         }
 
         public void Add(Category category)
         {
-            _categorysRepository.Add(category);
+            _categoryRepository.Add(category);
         }
 
         public void Update(Category category)
         {
-            _categorysRepository.Update(category);
+            _categoryRepository.Update(category);
         }
 
         public void AddWare(Category category, Ware ware)
         {
             // The ware is added to the stored category found by Id, not to the category object
             // passed in; nothing is saved until SaveChanges.
-            var categoryInDb = _categorysRepository.GetById(category.Id);
+            var categoryInDb = _categoryRepository.GetById(category.Id);
             categoryInDb.Wares.Add(ware);
         }
         public IQueryable<Category> GetRedundantCategories(int storeId, List<int> categoryIdList)
         {
             // Returns the store's categories whose Id is not in the list. With an empty list that
             // is every category of the store.
-            return _categorysRepository.GetMany(c => c.StoreId == storeId && !categoryIdList.Contains(c.Id));
+            return _categoryRepository.GetMany(c => c.StoreId == storeId && !categoryIdList.Contains(c.Id));
         }
 
         public void DeleteRange(IEnumerable<Category> forDelete)
@@ -157,7 +157,7 @@ namespace RalreVel.Kiosk.Services.Menu
             {
                 // Each entity is only marked for deletion; the rows go away on the next
                 // SaveChanges.
-                _categorysRepository.Delete(category);
+                _categoryRepository.Delete(category);
             }
         }
 
@@ -167,7 +167,7 @@ namespace RalreVel.Kiosk.Services.Menu
         public void Dispose()
         {
             // Disposing the service also disposes the shared repository and unit of work.
-            _categorysRepository?.Dispose();
+            _categoryRepository?.Dispose();
             _unitOfWork?.Dispose();
         }
     }

@@ -20,7 +20,7 @@ namespace RalreVel.Kiosk.Services.Store
     {
         #region Field
 
-        private readonly IStoreCategoryRepository _categorysRepository;
+        private readonly IStoreCategoryRepository _categoryRepository;
         private readonly IStoreService _storeService;
         private readonly IUnitOfWork _unitOfWork;
 
@@ -28,9 +28,9 @@ namespace RalreVel.Kiosk.Services.Store
 
         #region Ctor
 
-        public StoreCategoryService(IStoreCategoryRepository categorysRepository, IUnitOfWork unitOfWork, IStoreService storeService)
+        public StoreCategoryService(IStoreCategoryRepository categoryRepository, IUnitOfWork unitOfWork, IStoreService storeService)
         {
-            _categorysRepository = categorysRepository;
+            _categoryRepository = categoryRepository;
             _unitOfWork = unitOfWork;
             _storeService = storeService;
         }
@@ -42,7 +42,7 @@ namespace RalreVel.Kiosk.Services.Store
         public IEnumerable<StoreCategory> GetActiveCategories()
         {
             // A null IsDeleted counts as not deleted, so only rows flagged true are left out.
-            return _categorysRepository.GetMany(c => c.IsDeleted == null || c.IsDeleted == false);
+            return _categoryRepository.GetMany(c => c.IsDeleted == null || c.IsDeleted == false);
         }
 
         ///<inheritdoc cref="IStoreCategoryService.GetCategories"/>
@@ -88,15 +88,15 @@ namespace RalreVel.Kiosk.Services.Store
             // name must match exactly.
             return Mapper.Map<IEnumerable<Core.Domain.Store.StoreCategory>, IEnumerable<StoreCategoryViewModel>>(
                 (string.IsNullOrEmpty(name) ?
-                    _categorysRepository.GetAll() :
-                    _categorysRepository.GetAll().Where(c => c.Name == name)).ToArray()
+                    _categoryRepository.GetAll() :
+                    _categoryRepository.GetAll().Where(c => c.Name == name)).ToArray()
                 );
         }
 
         ///<inheritdoc cref="IStoreCategoryService.GetCategory"/>
         public StoreCategory GetCategory(int id)
         {
-            return _categorysRepository.GetById(id);
+            return _categoryRepository.GetById(id);
         }
 
         public void SaveChanges()
@@ -108,7 +108,7 @@ namespace RalreVel.Kiosk.Services.Store
 
         public void Dispose()
         {
-            _categorysRepository?.Dispose();
+            _categoryRepository?.Dispose();
             _unitOfWork?.Dispose();
         }
     }
