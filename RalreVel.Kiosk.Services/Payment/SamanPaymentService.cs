@@ -19,12 +19,12 @@ namespace RalreVel.Kiosk.Services.Payment
         private bool terminateProcess;
         private ResponseLanguage _responseLanguage;
         private AsyncType _asyncType;
-        private TransactionType _tracsactionType;
+        private TransactionType _transactionType;
         private string QRCode;
         private PcPosFactory _terminal;
-        const string SuccessFullReponse = "00";
-        const int FailedTransAction = 2;
-        const int SuccessFullTranAction = 1;
+        const string SuccessfulResponse = "00";
+        const int FailedTransaction = 2;
+        const int SuccessfulTransaction = 1;
         const int EmptyOrderId = 0;
         const int TimeOut = 30;
         /// <summary>
@@ -51,12 +51,12 @@ namespace RalreVel.Kiosk.Services.Payment
             _asyncType = AsyncType.Async;
         }
 
-        private bool TransactionMediaInitialization(string txtPosIP)
+        private bool TransactionMediaInitialization(string posIp)
         {
             // An empty or null address stops here, before SetLan and Initialization run.
-            if (!string.IsNullOrEmpty(txtPosIP))
+            if (!string.IsNullOrEmpty(posIp))
             {
-                this.terminal.SetLan(txtPosIP);
+                this.terminal.SetLan(posIp);
                 return true;
             }
             else
@@ -65,11 +65,11 @@ namespace RalreVel.Kiosk.Services.Payment
             }
         }
 
-        private bool PurchaseInitialization(string txtPosIP)
+        private bool PurchaseInitialization(string posIp)
         {
-            this._tracsactionType = TransactionType.Purchase;
+            this._transactionType = TransactionType.Purchase;
 
-            if (!TransactionMediaInitialization(txtPosIP))
+            if (!TransactionMediaInitialization(posIp))
             {
                 return false;
             }
@@ -89,37 +89,37 @@ namespace RalreVel.Kiosk.Services.Payment
             var purchaseInitialization = PurchaseInitialization(_terminalAddress);
             if (!purchaseInitialization )
             {
-                return new PaymentResult(EmptyOrderId, FailedTransAction, "تراکنش در زمان مورد نظر برقرار نشد-خطا در اتصال به دستگاه", "", PaymentFailureReason.FailedToConnectToServer);
+                return new PaymentResult(EmptyOrderId, FailedTransaction, "تراکنش در زمان مورد نظر برقرار نشد-خطا در اتصال به دستگاه", "", PaymentFailureReason.FailedToConnectToServer);
             }
             terminateProcess = false;
             // A terminal that returns no result fails this payment, not with the last one's result.
-            result = new PaymentResult(_orderId, FailedTransAction, "خطایی در هنگام تراکنش اتفاق افتاده است.", "", PaymentFailureReason.Unknown);
+            result = new PaymentResult(_orderId, FailedTransaction, "خطایی در هنگام تراکنش اتفاق افتاده است.", "", PaymentFailureReason.Unknown);
             var posResult = new PosResult();
 
 
             // A fixed print-layout XML is passed unchanged to the terminal as the receipt argument
             // on every purchase.
-            var file = @"<?xml version='1.0' encoding='utf - 16'?><List><print><item>123</item><value>a</value><alignment>0</alignment><receipttype>0</receipttype></print><print><item>456</item><value>c</value><alignment>1</alignment><receipttype>1</receipttype></print></List>";
-            this._tracsactionType = this.terminal.GetTransactionType();
+            var receiptXml = @"<?xml version='1.0' encoding='utf - 16'?><List><print><item>123</item><value>a</value><alignment>0</alignment><receipttype>0</receipttype></print><print><item>456</item><value>c</value><alignment>1</alignment><receipttype>1</receipttype></print></List>";
+            this._transactionType = this.terminal.GetTransactionType();
             // A QR-code transaction type returns a failure without starting a purchase.
-            if (this._tracsactionType != TransactionType.QRCode)
+            if (this._transactionType != TransactionType.QRCode)
             {
                 // DefaultAccount charges price. Otherwise price is ignored: the amount is the sum
                 // of priceList, and its items are sent comma-joined, so [1000, 2500] sends
                 // "1000,2500" for 3500. A null priceList throws on that path.
                 if (paymentAccountType == PaymentAccountType.DefaultAccount)
                 {
-                    posResult = terminal.PcStarterPurchase(price.ToString(), string.Empty, file, "", null, null, "", -1, null, -1);
+                    posResult = terminal.PcStarterPurchase(price.ToString(), string.Empty, receiptXml, "", null, null, "", -1, null, -1);
                 }
                 else
                 {
                     var accounts = string.Join(",", priceList.ToArray());
-                    posResult = terminal.PcStarterPurchase(priceList.Sum().ToString(), accounts, file, "", null, null, "", -1, null, -1);
+                    posResult = terminal.PcStarterPurchase(priceList.Sum().ToString(), accounts, receiptXml, "", null, null, "", -1, null, -1);
                 }
             }
             else
             {
-                return new PaymentResult(EmptyOrderId, FailedTransAction, "تراکنش مورد نظر QrCode است", "", PaymentFailureReason.FailedToConnectToServer);
+                return new PaymentResult(EmptyOrderId, FailedTransaction, "تراکنش مورد نظر QrCode است", "", PaymentFailureReason.FailedToConnectToServer);
             }
 
 
@@ -129,13 +129,13 @@ namespace RalreVel.Kiosk.Services.Payment
                 {
                     // Only "00" is success, with TraceNumber as the transaction number. Anything
                     // else fails as Unknown with the terminal's own description.
-                    if (!string.IsNullOrEmpty(posResult.ResponseCode) && posResult.ResponseCode == SuccessFullReponse)
+                    if (!string.IsNullOrEmpty(posResult.ResponseCode) && posResult.ResponseCode == SuccessfulResponse)
                     {
-                        result = new PaymentResult(_orderId, SuccessFullTranAction, posResult.ResponseDescription, posResult.TraceNumber);
+                        result = new PaymentResult(_orderId, SuccessfulTransaction, posResult.ResponseDescription, posResult.TraceNumber);
                     }
                     else
                     {
-                        result = new PaymentResult(_orderId, FailedTransAction, posResult.ResponseDescription, "", PaymentFailureReason.Unknown);
+                        result = new PaymentResult(_orderId, FailedTransaction, posResult.ResponseDescription, "", PaymentFailureReason.Unknown);
                     }
                 }
             }
