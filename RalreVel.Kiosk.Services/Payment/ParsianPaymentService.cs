@@ -98,9 +98,9 @@ namespace RalreVel.Kiosk.Services.Payment
         /// success. The line starting with "RN =" supplies the transaction number. terminateProcess
         /// is set last so the wait only ends once result is filled.
         /// </summary>
-        void ResponseReady(string raw_response)
+        void ResponseReady(string rawResponse)
         {
-            var split = pcpos.Response.GetParsedResp(raw_response).Split('\r', '\n');
+            var split = pcpos.Response.GetParsedResp(rawResponse).Split('\r', '\n');
 
 
             result.Message = PersianMessage(split?.Count() > 0 ? split.First() : "");
