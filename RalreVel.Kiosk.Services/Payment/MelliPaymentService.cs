@@ -72,17 +72,17 @@ namespace RalreVel.Kiosk.Services.Payment
         /// cancel at the POS. Any other code fails as Unknown, with the bank's OptionalField text
         /// as the message.
         /// </summary>
-        private void PcPosSaleResult(PosResult e,PaymentResult result)
+        private void PcPosSaleResult(PosResult saleResult,PaymentResult result)
         {
-            if (e!=null)
+            if (saleResult!=null)
             {
-                if (e.ResponseCode == "00")
+                if (saleResult.ResponseCode == "00")
                 {
                     result.Result = PaymentResultType.Succeed;
-                    result.TransactionNumber = e.Rrn;
+                    result.TransactionNumber = saleResult.Rrn;
                     result.Message = "تراکنش با موفقیت انجام شد";
                 }
-                else if (e.ResponseCode == "3")
+                else if (saleResult.ResponseCode == "3")
                 {
                     result.Result = PaymentResultType.Failed;
                     result.Message = "لغو تراکنش توسط  کاربر پوز ";
@@ -91,7 +91,7 @@ namespace RalreVel.Kiosk.Services.Payment
                 else
                 {
                     result.Result = PaymentResultType.Failed;
-                    result.Message = e.OptionalField;
+                    result.Message = saleResult.OptionalField;
                     result.FailureReason = PaymentFailureReason.Unknown;
                 }
             }
