@@ -24,103 +24,101 @@ namespace RalreVel.Kiosk.Services.Payment
         private static Response Parse(string resp)
         {
             var i = 0;
-            Response retVal;
-
-            retVal = new Response();
+            var response = new Response();
 
             try
             {
                 if (resp.Substring(0, 7) != "@@PNA@@")
                 {
-                    retVal.Valid = false;
-                    return retVal;
+                    response.Valid = false;
+                    return response;
                 }
 
                 i += 7;
-                var R = UInt16.Parse(resp.Substring(i, 2));
+                var length = UInt16.Parse(resp.Substring(i, 2));
                 i += 2;
-                retVal.TerminalId = resp.Substring(i, R);
-                i += R;
+                response.TerminalId = resp.Substring(i, length);
+                i += length;
 
 
-                R = UInt16.Parse(resp.Substring(i, 2));
+                length = UInt16.Parse(resp.Substring(i, 2));
                 i += 2;
-                retVal.Stan = resp.Substring(i, R);
-                i += R;
+                response.Stan = resp.Substring(i, length);
+                i += length;
 
 
-                R = UInt16.Parse(resp.Substring(i, 2));
+                length = UInt16.Parse(resp.Substring(i, 2));
                 i += 2;
-                retVal.Rnn = resp.Substring(i, R);
-                i += R;
+                response.Rrn = resp.Substring(i, length);
+                i += length;
 
-                R = UInt16.Parse(resp.Substring(i, 2));
+                length = UInt16.Parse(resp.Substring(i, 2));
                 i += 2;
-                retVal.BatchNumber = resp.Substring(i, R);
-                i += R;
+                response.BatchNumber = resp.Substring(i, length);
+                i += length;
 
-                R = UInt16.Parse(resp.Substring(i, 2));
+                length = UInt16.Parse(resp.Substring(i, 2));
                 i += 2;
                 // A zero length leaves ResponseType, and below ResponseCode, at their default of
                 // 0.
-                if (R > 0)
-                    retVal.ResponseType = int.Parse(resp.Substring(i, R));
-                i += R;
+                if (length > 0)
+                    response.ResponseType = int.Parse(resp.Substring(i, length));
+                i += length;
 
-                R = UInt16.Parse(resp.Substring(i, 2));
+                length = UInt16.Parse(resp.Substring(i, 2));
                 i += 2;
-                if (R > 0)
-                    retVal.ResponseCode = int.Parse(resp.Substring(i, R));
-                i += R;
+                if (length > 0)
+                    response.ResponseCode = int.Parse(resp.Substring(i, length));
+                i += length;
 
-                R = UInt16.Parse(resp.Substring(i, 2));
+                length = UInt16.Parse(resp.Substring(i, 2));
                 i += 2;
-                retVal.CustomerCardNo = resp.Substring(i, R);
-                i += R;
+                response.CustomerCardNo = resp.Substring(i, length);
+                i += length;
 
-                R = UInt16.Parse(resp.Substring(i, 2));
+                length = UInt16.Parse(resp.Substring(i, 2));
                 i += 2;
-                retVal.Time = resp.Substring(i, R);
-                i += R;
+                response.Time = resp.Substring(i, length);
+                i += length;
 
-                retVal.Valid = true;
+                response.Valid = true;
             }
             catch
             {
-                retVal.Valid = false;
+                response.Valid = false;
             }
-            return retVal;
+            return response;
         }
 
         /// <summary>
         /// Walks the same eight length-prefixed fields but renders them as labelled lines. Returns
         /// "Wrong Data" when the prefix is missing. Unlike Parse, it catches nothing.
         /// </summary>
-        String Parse2(String resp)
+        String FormatResponse(String resp)
         {
             if (resp.Substring(0, 7) != "@@PNA@@")
                 return "Wrong Data";
 
-            var i = 0;
+            var length = 0;
 
-            var j = 7;
-            var r = new[]
+            var position = 7;
+            var labels = new[]
             {
                 "Termial ID: ", "STAN: ", "RRN: ", "Batch No: ", "Response Type:", "Response Code: ",
                 "Customer Card No:", "Transaction Date_Time: " };
 
-            var dscrptn3 = "";
+            var description = "";
 
             for (var x = 0; x < 8; x++)
             {
-                i = UInt16.Parse(resp.Substring(j, 2));
-                j += 2;
-                dscrptn3 += r[x] + resp.Substring(j, i) + "\n";
-                j += i;
+                length = UInt16.Parse(resp.Substring(position, 2));
+                position += 2;
+                description += labels[x] + resp.Substring(position, length) + "\n";
+                position += length;
 
 
             }
-            return dscrptn3;
+            return description;
 
         }
 
@@ -268,7 +266,7 @@ namespace RalreVel.Kiosk.Services.Payment
             public int ResponseCode;
             public bool Valid;
             public string TerminalId;
-            public string Rnn;
+            public string Rrn;
             public string Stan;
             public string BatchNumber;
             public string CustomerCardNo;
