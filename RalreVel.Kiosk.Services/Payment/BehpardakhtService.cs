@@ -32,7 +32,7 @@ namespace RalreVel.Kiosk.Services.Payment
                 var receiveBytes = new byte[10025];
                 // The device is reached on port 1024 of terminalAddress. The failure message below
                 // also names this port.
-                tcpClient = new TcpClient(terminalAddress, ushort.Parse("1024"));
+                tcpClient = new TcpClient(terminalAddress, 1024);
 
                 if (!tcpClient.Connected)
                     return new PaymentResult()
@@ -57,7 +57,7 @@ namespace RalreVel.Kiosk.Services.Payment
                 networkStream.Write(bytesData, 0, bytesData.Length);
                 // 180000 ms, which is 3 minutes, gives the customer time to finish on the device
                 // before the read times out.
-                networkStream.ReadTimeout = int.Parse("180000");
+                networkStream.ReadTimeout = 180000;
                 // Reads until the reply's closing brace, which may come in more than one segment.
                 // The rest of the buffer stays zero bytes after the JSON text.
                 var read = 0;
@@ -69,8 +69,8 @@ namespace RalreVel.Kiosk.Services.Payment
                 }
                 // A missing key in the reply makes ParseJson throw a KeyNotFoundException. The
                 // catch below turns that into a Failed result.
-                var doneTrans = JsonConvert.DeserializeObject<Dictionary<string, string>>(Encoding.UTF8.GetString(receiveBytes));
-                var result = ParseJson(doneTrans, orderId, price);
+                var replyValues = JsonConvert.DeserializeObject<Dictionary<string, string>>(Encoding.UTF8.GetString(receiveBytes));
+                var result = ParseJson(replyValues, orderId, price);
                 tcpClient.Close();
                 return result;
             }
@@ -132,14 +132,14 @@ namespace RalreVel.Kiosk.Services.Payment
                 }
                 else
                 {
-                    var m = ParseMessage(returnCode, reasonCode);
+                    var message = ParseMessage(returnCode, reasonCode);
 
                     return new PaymentResult()
                     {
                         OrderId = orderId,
                         Price = price,
                         Result = PaymentResultType.Failed,
-                        Message = "به پرداخت - " + m
+                        Message = "به پرداخت - " + message
                     };
                 }
             }
