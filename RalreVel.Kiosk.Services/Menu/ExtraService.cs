@@ -42,11 +42,11 @@ namespace RalreVel.Kiosk.Services.Menu
             _extraRepository.Update(extra);
         }
 
-        public IQueryable<Extra> GetStoreExtras(int storeId, List<int> wareExtrasDto)
+        public IQueryable<Extra> GetStoreExtras(int storeId, List<int> storeExtraIds)
         {
             // StoreExtraId is nullable, so the ids are cast to int? to keep Contains typed the
             // same as the column.
-            var wareExtrasIds = wareExtrasDto.Cast<int?>();
+            var wareExtrasIds = storeExtraIds.Cast<int?>();
             // Extras with a null StoreExtraId never match.
             return _extraRepository.GetMany(e => e.StoreId == storeId
                 && wareExtrasIds.Contains(e.StoreExtraId));

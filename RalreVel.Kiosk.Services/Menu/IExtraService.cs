@@ -13,7 +13,7 @@ namespace RalreVel.Kiosk.Services.Menu
         /// <summary>
         /// Returns a query that is only run when enumerated.
         /// </summary>
-        IQueryable<Extra> GetStoreExtras(int storeId, List<int> wareExtrasDto);
+        IQueryable<Extra> GetStoreExtras(int storeId, List<int> storeExtraIds);
         void DeleteRange(List<Extra> wareExtrasForDelete);
 
     }
