@@ -28,7 +28,7 @@ namespace RalreVel.Kiosk.Services.Connector
         void UpdateResources();
 
         /// <summary>
-        /// return stt online status of current store
+        /// return the online status of current store
         /// </summary>
         StoreOnlineStatus GetStoreStatus();
 

@@ -166,7 +166,7 @@ namespace RalreVel.Kiosk.Services.Payment
 
                 var postData = Encoding.ASCII.GetBytes(req);
 
-                // Receive the response form the server
+                // Receive the response from the server
                 var buffer = new byte[1024];
                 var received = 0;
                 // 180000 ms, which is 3 minutes, gives the customer time to finish on the device. A
