@@ -366,7 +366,7 @@ namespace RalreVel.Kiosk.WebServer.Api
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
 
                 var response = client.PostAsJsonAsync("/api/DiscountCode/SetDiscountUsed", discountUsedRequest).Result;
-                var result = response.Content.ReadAsAsync<ZennenexClubResultDto<ZennenexClubDefaultReult>>().Result;
+                var result = response.Content.ReadAsAsync<ZennenexClubResultDto<ZennenexClubDefaultResult>>().Result;
                 if (result == null)
                     throw new Exception("The response ResultDto is null");
 

@@ -3,7 +3,7 @@ namespace RalreVel.Kiosk.WebServer.Models
     /// <summary>
     /// Result item of customer club calls that carry no data (e.g. SetDiscountUsed); only the envelope is read.
     /// </summary>
-    public class ZennenexClubDefaultReult
+    public class ZennenexClubDefaultResult
     {
     }
 }
