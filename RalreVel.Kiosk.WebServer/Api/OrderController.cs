@@ -203,7 +203,7 @@ namespace RalreVel.Kiosk.WebServer.Api
         {
             try
             {
-                InitiPaymentPosType();
+                InitPaymentPosType();
 
                 _orderEventService.Add(orderId, OrderStatus.PaymentInProgress);
                 _orderEventService.SaveChanges();
@@ -314,10 +314,10 @@ namespace RalreVel.Kiosk.WebServer.Api
                     client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                     client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
 
-                    var requsetUri =
+                    var requestUri =
                         $"/api/DiscountCode/GetDiscount?discountCode={discountCode}&totalPrice={orderTotalPrice}";
 
-                    var response = client.GetAsync(requsetUri).Result;
+                    var response = client.GetAsync(requestUri).Result;
 
                     var result = response.Content.ReadAsAsync<ZennenexClubResultDto<ZennenexClubDiscountResultDto>>().Result;
                     if (result == null)
@@ -432,9 +432,9 @@ namespace RalreVel.Kiosk.WebServer.Api
             return token;
         }
 
-        #region Orther Methods
+        #region Other Methods
 
-        private void InitiPaymentPosType()
+        private void InitPaymentPosType()
         {
             var terminalAddress = _settingService.PosTerminalAddress;
             _paymentPosType = (PaymentPosType)_settingService.PaymentPosType;
