@@ -27,24 +27,24 @@ namespace RalreVel.Kiosk.WebServer.Api
         {
             try
             {
-                var resouce = _contentFileService.GetResource(name);
-                if (resouce == null)
+                var resource = _contentFileService.GetResource(name);
+                if (resource == null)
                     return NotFound();
 
                 var resourceUrl = ConfigManager.KioskImagePath;
                 var fileName = "";
 
-                switch (resouce.ContentType)
+                switch (resource.ContentType)
                 {
                     case ContentType.Picture:
-                        fileName = Path.Combine(resourceUrl, resouce.Name + "." + resouce.FileFormat);
+                        fileName = Path.Combine(resourceUrl, resource.Name + "." + resource.FileFormat);
                         break;
                     default:
                         return NotFound();
                 }
 
                 var file = new FileInfo(fileName);
-                return file.Exists ? new ContentFileResult(file.FullName, resouce.FileContentType) : NotFound();
+                return file.Exists ? new ContentFileResult(file.FullName, resource.FileContentType) : NotFound();
             }
             catch (Exception ex)
             {
