@@ -51,9 +51,9 @@ namespace RalreVel.Kiosk.WebServer.App_Start
         {
             // Reads the log folder from the first file appender in the log4net config; if none is
             // configured, General.LogPath stays unset and LogJob has no folder to clean.
-            var appender = (log4net.Repository.Hierarchy.Hierarchy)LogManager.GetRepository();
+            var hierarchy = (log4net.Repository.Hierarchy.Hierarchy)LogManager.GetRepository();
             var fileAppender =
-                appender.Root.Appenders.OfType<FileAppender>().FirstOrDefault();
+                hierarchy.Root.Appenders.OfType<FileAppender>().FirstOrDefault();
 
             if (fileAppender != null && !string.IsNullOrEmpty(fileAppender.File))
             {
