@@ -56,8 +56,8 @@ namespace RalreVel.Kiosk.WebServer.Controllers
                 }
 
                 // Splash Bottom
-                var splashBottomGif = imagesFiles.FirstOrDefault(f => f.Contains("splash-bottom.webm"));
-                if (splashBottomGif != null)
+                var splashBottomWebm = imagesFiles.FirstOrDefault(f => f.Contains("splash-bottom.webm"));
+                if (splashBottomWebm != null)
                 {
                     splashBottom = "/images/splash-bottom.webm";
                     splashBottomAnimationType = AnimationType.Video;
