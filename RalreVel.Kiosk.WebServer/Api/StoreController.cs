@@ -84,8 +84,8 @@ namespace RalreVel.Kiosk.WebServer.Api
         {
             try
             {
-                var connection = _connectorFactory.Create(storeId, true);
-                var status = connection.GetStoreStatus();
+                var connector = _connectorFactory.Create(storeId, true);
+                var status = connector.GetStoreStatus();
                 // The store is loaded only to put its name into the message for a store that is
                 // not open.
                 var store = _storeService.Get(storeId);
