@@ -40,8 +40,7 @@ namespace RalreVel.Kiosk.WebServer.Api
                 }
 
                 // Joined as ResourceController joins it: the stored FileFormat has no leading dot.
-                var basename = _repoPath + "\\" + contentFile.Name + "." + contentFile.FileFormat;
-                return basename;
+                return _repoPath + "\\" + contentFile.Name + "." + contentFile.FileFormat;
             }
             catch (Exception exc)
             {
