@@ -37,10 +37,10 @@ namespace RalreVel.Kiosk.WebServer.Api
 
                  _orderEventService.Add(orderId, OrderStatus.PrintInProgress);
                 _orderEventService.SaveChanges();
-                var printSend = SendPrint(orderId);
-                _orderEventService.Add(orderId, printSend ? OrderStatus.PrintSuccessful : OrderStatus.PrintFailed);
+                var printSent = SendPrint(orderId);
+                _orderEventService.Add(orderId, printSent ? OrderStatus.PrintSuccessful : OrderStatus.PrintFailed);
                 _orderEventService.SaveChanges();
-                if (!printSend)
+                if (!printSent)
                     return new StoreResponse(HttpStatusCode.BadRequest, "در هنگام چاپ سفارش خطایی رخ داده است.");
 
                 return Ok(new
