@@ -89,7 +89,6 @@ namespace RalreVel.Kiosk.WebServer.Api
                 catch (TaskCanceledException ex)
                 {
                     Logger.Error(ex.Message, ex);
-                    bool isCancelled = ex.CancellationToken == token;
                     return false;
                 }
                 catch (Exception ex)
