@@ -35,7 +35,7 @@ namespace RalreVel.Kiosk.WebServer.Application
         /// </summary>
         /// <param name="bundle">The trigger fired bundle.</param>
         /// <param name="scheduler">The scheduler.</param>
-        /// <returns>Returns new job intance. <see cref="IJob"/></returns>
+        /// <returns>Returns new job instance. <see cref="IJob"/></returns>
         public IJob NewJob(TriggerFiredBundle bundle, IScheduler scheduler)
         {
             // Always returns a StoreJob, whatever job type the bundle asks for. The factory is
