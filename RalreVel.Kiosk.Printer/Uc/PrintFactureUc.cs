@@ -15,7 +15,7 @@ namespace RalreVel.Kiosk.Printer.Uc
     /// so the order and number of calls decide the final layout; calling a shifting setter twice
     /// moves things twice.
     /// </summary>
-    public class PrintFactureUc : PrinttableUserControl
+    public class PrintFactureUc : PrintableUserControl
     {
         private string memberInfoString = "";
 

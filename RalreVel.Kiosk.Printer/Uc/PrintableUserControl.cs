@@ -7,7 +7,7 @@ using System.Drawing.Drawing2D;
 using System.ComponentModel;
 
 namespace RalreVel.Kiosk.Printer.Uc{
-	public class PrinttableUserControl : System.Windows.Forms.UserControl
+	public class PrintableUserControl : System.Windows.Forms.UserControl
 	{
 		public PrintDocument printDocument1;
         private System.ComponentModel.Container components;
@@ -16,7 +16,7 @@ namespace RalreVel.Kiosk.Printer.Uc{
 
 		public bool NegativeColor=false;
 		
-		public PrinttableUserControl()
+		public PrintableUserControl()
 		{
 			InitializeComponent();
 			try{
@@ -304,7 +304,7 @@ namespace RalreVel.Kiosk.Printer.Uc{
 			// PrintableUserControl
 			// 
 			this.BackColor = System.Drawing.Color.White;
-			this.Name = "PrinttableUserControl";
+			this.Name = "PrintableUserControl";
 			this.Size = new System.Drawing.Size(186, 118);
 		}
 	}
