@@ -66,7 +66,7 @@ namespace RalreVel.Kiosk.Printer.Uc{
             base.Dispose( disposing );
 		}
 
-		#region drawnigFunctions 
+		#region drawingFunctions 
 		private System.Drawing.Color GetColor(System.Drawing.Color color)
 		{
 			if(NegativeColor==false)
