@@ -103,7 +103,7 @@ namespace RalreVel.Kiosk.Printer.Uc{
 					{							
 						case "Button":
 							Button thisButton = ((Button)c);							
-							ControlPaint.DrawButton(g, LeftMargin + ((Button)c).Left, ((Button)c).Top, ((Button)c).Width, ((Button)c).Height, ButtonState.Normal);
+							ControlPaint.DrawButton(g, LeftMargin + thisButton.Left, thisButton.Top, thisButton.Width, thisButton.Height, ButtonState.Normal);
 							// Centres the text horizontally by its measured width and vertically
 							// by the height of one line.
 							g.DrawString(thisButton.Text, 
