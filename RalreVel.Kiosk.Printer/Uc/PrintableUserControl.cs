@@ -77,18 +77,18 @@ namespace RalreVel.Kiosk.Printer.Uc{
 		private void DrawForm(System.Drawing.Graphics g)
 		{
 
-			int hii=this.Height;
+			int fillHeight=this.Height;
 			foreach(Control c in this.Controls)
 			{
 				// The background fill stops 3 pixels below the top of the control named
 				// labelLine7. Without such a control, it covers the full height.
 				if(c.Name=="labelLine7")
 				{
-					hii =c.Top+3;
+					fillHeight =c.Top+3;
 				}
 			}
 			g.ScaleTransform(1, 1, MatrixOrder.Append);
-			g.FillRectangle(new SolidBrush(GetColor(this.BackColor)), 0,0, this.Width,hii);
+			g.FillRectangle(new SolidBrush(GetColor(this.BackColor)), 0,0, this.Width,fillHeight);
 
 
 		foreach(Control c in this.Controls)
