@@ -59,7 +59,7 @@ namespace RalreVel.Kiosk.Printer
             // control reads them index by index as table rows.
             foreach (var ware in printModel.Wares)
             {
-                wareNameList.Add(StringUtility.TrimLongStringLenght(ware.Name, 21));
+                wareNameList.Add(StringUtility.TrimLongStringLength(ware.Name, 21));
 
                 quantityList.Add(ware.Quantity);
                 var price = 0.0;
@@ -85,7 +85,7 @@ namespace RalreVel.Kiosk.Printer
                     // The first description belongs to the ware row itself. The empty description
                     // added below fills the extra row, which keeps descriptionList aligned with
                     // the other lists.
-                    descriptionList.Add("(" + StringUtility.TrimLongStringLenght(ware.Extras, 21) + "...)");
+                    descriptionList.Add("(" + StringUtility.TrimLongStringLength(ware.Extras, 21) + "...)");
 
                     // insert an empty extra row after each ware that has extras
                     wareNameList.Add("");

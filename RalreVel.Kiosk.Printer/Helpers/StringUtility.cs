@@ -30,7 +30,7 @@ namespace RalreVel.Kiosk.Printer.Helpers
             return _retStr;
         }
 
-        public static string TrimLongStringLenght(string strIn, int len)
+        public static string TrimLongStringLength(string strIn, int len)
         {
             int lenIn = strIn.Length;
             // Keeps only the first len characters; a string exactly len long comes back unchanged.
