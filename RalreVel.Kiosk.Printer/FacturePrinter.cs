@@ -50,8 +50,8 @@ namespace RalreVel.Kiosk.Printer
             var warePriceList = new List<double>();
             var unitPriceList = new List<double>();
             var descriptionList = new ArrayList();
-            var summeryItemList = new ArrayList();
-            var summeryPriceList = new ArrayList();
+            var summaryItemList = new ArrayList();
+            var summaryPriceList = new ArrayList();
 
             printFactureUC.SetPicture(printModel.Logo);
 
@@ -147,21 +147,21 @@ namespace RalreVel.Kiosk.Printer
             // TaxPrice is added into an int, so the tax shown has no fractional part.
             tax += printModel.TaxPrice;
 
-            summeryItemList.Add("+ : جمع");
-            summeryPriceList.Add(StringUtility.GetCommaDelimitedNumber(totalPrice.ToString().Trim()));
+            summaryItemList.Add("+ : جمع");
+            summaryPriceList.Add(StringUtility.GetCommaDelimitedNumber(totalPrice.ToString().Trim()));
 
             if (totalExtras != 0)
             {
-                summeryItemList.Add("+ : اضافات توضیحات فاکتور");
+                summaryItemList.Add("+ : اضافات توضیحات فاکتور");
                 // Casting to int drops any fraction of the extras before formatting, while the
                 // grand total below uses the unconverted value.
-                summeryPriceList.Add(StringUtility.GetCommaDelimitedNumber(((int)totalExtras).ToString()));
+                summaryPriceList.Add(StringUtility.GetCommaDelimitedNumber(((int)totalExtras).ToString()));
             }
 
             if (discount > 0)
             {
-                summeryPriceList.Add(StringUtility.GetCommaDelimitedNumber(discount.ToString().Trim()));
-                summeryItemList.Add("-  : تخفیف");
+                summaryPriceList.Add(StringUtility.GetCommaDelimitedNumber(discount.ToString().Trim()));
+                summaryItemList.Add("-  : تخفیف");
             }
 
             printFactureUC.RalnozoMessage = "B Y :  N O V A P O S . E X A M P L E";
@@ -178,8 +178,8 @@ namespace RalreVel.Kiosk.Printer
             printFactureUC.DescriptionList = descriptionList;
             printFactureUC.PriceList = warePriceList;
             printFactureUC.UnitPriceList = unitPriceList;
-            printFactureUC.SummeryItemList = summeryItemList;
-            printFactureUC.SummeryPriceList = summeryPriceList;
+            printFactureUC.SummaryItemList = summaryItemList;
+            printFactureUC.SummaryPriceList = summaryPriceList;
             printFactureUC.DocumentName = "Novapos POS Facture - " + DateTime.Now.ToString("yy_MM_dd HH_mm_ss");
 
             

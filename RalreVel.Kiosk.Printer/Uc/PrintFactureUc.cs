@@ -123,9 +123,9 @@ namespace RalreVel.Kiosk.Printer.Uc
 
         private System.Windows.Forms.Label labelServiceKind;
 
-        private System.Windows.Forms.Label labelSummeryItems;
+        private System.Windows.Forms.Label labelSummaryItems;
 
-        private System.Windows.Forms.Label labelSummeryPrices;
+        private System.Windows.Forms.Label labelSummaryPrices;
 
         private System.Windows.Forms.Label labelTaxPercent;
 
@@ -359,24 +359,24 @@ namespace RalreVel.Kiosk.Printer.Uc
             }
         }
 
-        public ArrayList SummeryItemList
+        public ArrayList SummaryItemList
         {
             set
             {
                 int num = 0;
-                this.labelSummeryItems.Text = "";
+                this.labelSummaryItems.Text = "";
                 for (num = 0; num < value.Count; num++)
                 {
                     if (num != 0)
                     {
-                        this.labelSummeryItems.Text += "\n";
+                        this.labelSummaryItems.Text += "\n";
                     }
-                    this.labelSummeryItems.Text = string.Concat(this.labelSummeryItems.Text, value[num].ToString());
+                    this.labelSummaryItems.Text = string.Concat(this.labelSummaryItems.Text, value[num].ToString());
                 }
-                this.labelSummeryItems.Height = (num + 1) * this.fontHeight;
+                this.labelSummaryItems.Height = (num + 1) * this.fontHeight;
                 foreach (Control control in base.Controls)
                 {
-                    if (control.Top < this.labelSummeryItems.Top + this.labelSummeryItems.Font.Height)
+                    if (control.Top < this.labelSummaryItems.Top + this.labelSummaryItems.Font.Height)
                     {
                         continue;
                     }
@@ -389,21 +389,21 @@ namespace RalreVel.Kiosk.Printer.Uc
             }
         }
 
-        public ArrayList SummeryPriceList
+        public ArrayList SummaryPriceList
         {
             set
             {
                 int num = 0;
-                this.labelSummeryPrices.Text = "";
+                this.labelSummaryPrices.Text = "";
                 for (num = 0; num < value.Count; num++)
                 {
                     if (num != 0)
                     {
-                        this.labelSummeryPrices.Text += "\n";
+                        this.labelSummaryPrices.Text += "\n";
                     }
-                    this.labelSummeryPrices.Text = string.Concat(this.labelSummeryPrices.Text, value[num].ToString());
+                    this.labelSummaryPrices.Text = string.Concat(this.labelSummaryPrices.Text, value[num].ToString());
                 }
-                this.labelSummeryPrices.Height = (num + 1) * this.fontHeight;
+                this.labelSummaryPrices.Height = (num + 1) * this.fontHeight;
             }
         }
 
@@ -807,8 +807,8 @@ namespace RalreVel.Kiosk.Printer.Uc
             this.labelMemberInfo = new System.Windows.Forms.Label();
             this.labelLine5 = new System.Windows.Forms.Label();
             this.labelRalnozoMessage = new System.Windows.Forms.Label();
-            this.labelSummeryPrices = new System.Windows.Forms.Label();
-            this.labelSummeryItems = new System.Windows.Forms.Label();
+            this.labelSummaryPrices = new System.Windows.Forms.Label();
+            this.labelSummaryItems = new System.Windows.Forms.Label();
             this.labelLine8 = new System.Windows.Forms.Label();
             this.labelPriceList = new System.Windows.Forms.Label();
             this.labelQuantityList = new System.Windows.Forms.Label();
@@ -1043,18 +1043,18 @@ namespace RalreVel.Kiosk.Printer.Uc
             this.labelRalnozoMessage.TabIndex = 113;
             this.labelRalnozoMessage.Text = "B Y : W W W . V E N D O R . e x a m p l e";
             this.labelRalnozoMessage.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.labelSummeryPrices.Font = new System.Drawing.Font("B Yekan", 8.25f, System.Drawing.FontStyle.Bold);
-            this.labelSummeryPrices.Location = new System.Drawing.Point(54, 253);
-            this.labelSummeryPrices.Name = "labelSummeryPrices";
-            this.labelSummeryPrices.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.labelSummeryPrices.Size = new System.Drawing.Size(81, 16);
-            this.labelSummeryPrices.TabIndex = 109;
-            this.labelSummeryPrices.Text = "999مجموعات";
-            this.labelSummeryItems.Font = new System.Drawing.Font("B Yekan", 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 178);
-            this.labelSummeryItems.Location = new System.Drawing.Point(137, 253);
-            this.labelSummeryItems.Name = "labelSummeryItems";
-            this.labelSummeryItems.Size = new System.Drawing.Size(140, 16);
-            this.labelSummeryItems.TabIndex = 108;
+            this.labelSummaryPrices.Font = new System.Drawing.Font("B Yekan", 8.25f, System.Drawing.FontStyle.Bold);
+            this.labelSummaryPrices.Location = new System.Drawing.Point(54, 253);
+            this.labelSummaryPrices.Name = "labelSummaryPrices";
+            this.labelSummaryPrices.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
+            this.labelSummaryPrices.Size = new System.Drawing.Size(81, 16);
+            this.labelSummaryPrices.TabIndex = 109;
+            this.labelSummaryPrices.Text = "999مجموعات";
+            this.labelSummaryItems.Font = new System.Drawing.Font("B Yekan", 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 178);
+            this.labelSummaryItems.Location = new System.Drawing.Point(137, 253);
+            this.labelSummaryItems.Name = "labelSummaryItems";
+            this.labelSummaryItems.Size = new System.Drawing.Size(140, 16);
+            this.labelSummaryItems.TabIndex = 108;
             this.labelLine8.BackColor = System.Drawing.Color.Black;
             this.labelLine8.Font = new System.Drawing.Font("Tahoma", 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.labelLine8.Location = new System.Drawing.Point(4, 585);
@@ -1326,8 +1326,8 @@ namespace RalreVel.Kiosk.Printer.Uc
             base.Controls.Add(this.labelTotalPriceHeader);
             base.Controls.Add(this.labelMemberInfo);
             base.Controls.Add(this.labelLine5);
-            base.Controls.Add(this.labelSummeryPrices);
-            base.Controls.Add(this.labelSummeryItems);
+            base.Controls.Add(this.labelSummaryPrices);
+            base.Controls.Add(this.labelSummaryItems);
             base.Controls.Add(this.labelPriceList);
             base.Controls.Add(this.labelQuantityList);
             base.Controls.Add(this.labelDescription);

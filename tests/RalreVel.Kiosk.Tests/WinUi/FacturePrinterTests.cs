@@ -32,7 +32,7 @@ namespace RalreVel.Kiosk.Tests.WinUi
             Assert.Equal("12,000\n\n5,000", Text(facture, "labelUnitPriceList"));
             Assert.Equal("36,000\n\n10,000", Text(facture, "labelPriceList"));
             Assert.Equal("\n(Cheese...)\n\n", Text(facture, "labelDescription"));
-            Assert.Equal("46,000\n5,000", Text(facture, "labelSummeryPrices"));
+            Assert.Equal("46,000\n5,000", Text(facture, "labelSummaryPrices"));
             Assert.Equal("3690", Text(facture, "labelTaxPrice"));
             Assert.Equal("54,690", Text(facture, "labelTotalPrice"));
             Assert.Equal("7", Text(facture, "labelFactureNo"));
@@ -51,7 +51,7 @@ namespace RalreVel.Kiosk.Tests.WinUi
             });
 
             Assert.Equal("A ware name longer th", Text(facture, "labelWareNameList"));
-            Assert.Equal("1,500", Text(facture, "labelSummeryPrices"));
+            Assert.Equal("1,500", Text(facture, "labelSummaryPrices"));
             Assert.Equal("1,500", Text(facture, "labelTotalPrice"));
         }
     }
