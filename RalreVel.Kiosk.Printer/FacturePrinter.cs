@@ -139,7 +139,7 @@ namespace RalreVel.Kiosk.Printer
             // added and the reserved paid price is always hidden.
             var tax = 0;
             var discount = 0;
-            var payed = 0;
+            var paid = 0;
 
             totalPrice += printModel.Wares.Sum(w => w.Price * w.Quantity);
             totalExtras += printModel.TotalExtrasPrice;
@@ -188,13 +188,13 @@ namespace RalreVel.Kiosk.Printer
 
             printFactureUC.PayOffType = "";
 
-            if (payed == 0)
+            if (paid == 0)
             {
                 printFactureUC.HideReservationPaidPrice();
             }
             else
             {
-                printFactureUC.ReservationPaidPrice = payed.ToString();
+                printFactureUC.ReservationPaidPrice = paid.ToString();
             }
 
             printFactureUC.DiscountGroupGroupDiscountPrice = 0;
