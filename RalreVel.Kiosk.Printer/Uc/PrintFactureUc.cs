@@ -29,9 +29,9 @@ namespace RalreVel.Kiosk.Printer.Uc
 
         private int dedicatedLinesForSaloonInfo;
 
-        private int dedicateLinesForMessage;
+        private int dedicatedLinesForMessage;
 
-        private int dedicateLinesForRestaurantinfo;
+        private int dedicatedLinesForRestaurantInfo;
 
         private int fontHeight;
 
@@ -643,8 +643,8 @@ namespace RalreVel.Kiosk.Printer.Uc
             {
                 this.messageString = string.Concat(this.messageString, text);
                 this.messageString = string.Concat(this.messageString, "\n");
-                this.dedicateLinesForMessage += numberOfLines;
-                this.labelMessage.Size = new System.Drawing.Size(272, 20 * (this.dedicateLinesForMessage + 1));
+                this.dedicatedLinesForMessage += numberOfLines;
+                this.labelMessage.Size = new System.Drawing.Size(272, 20 * (this.dedicatedLinesForMessage + 1));
                 this.labelMessage.Visible = true;
                 this.labelMessage.Text = this.messageString.Trim();
             }
@@ -672,8 +672,8 @@ namespace RalreVel.Kiosk.Printer.Uc
             {
                 this.restaurantInfoString = string.Concat(this.restaurantInfoString, text);
                 this.restaurantInfoString = string.Concat(this.restaurantInfoString, "\n");
-                this.dedicateLinesForRestaurantinfo += numberOfLines;
-                this.labelRestaurant.Height = 18 * (this.dedicateLinesForRestaurantinfo + 1);
+                this.dedicatedLinesForRestaurantInfo += numberOfLines;
+                this.labelRestaurant.Height = 18 * (this.dedicatedLinesForRestaurantInfo + 1);
                 this.labelRestaurant.Visible = true;
                 this.labelRestaurant.Text = this.restaurantInfoString.Trim();
             }
