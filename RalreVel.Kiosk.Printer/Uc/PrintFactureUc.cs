@@ -43,7 +43,7 @@ namespace RalreVel.Kiosk.Printer.Uc
 
         private System.Windows.Forms.Label _lblPayOffType;
 
-        private System.Windows.Forms.Label _lblsaloonFacture;
+        private System.Windows.Forms.Label _lblSaloonFacture;
 
         private System.Windows.Forms.Label label1;
 
@@ -615,13 +615,13 @@ namespace RalreVel.Kiosk.Printer.Uc
                 this.saloonInfo = string.Concat(this.saloonInfo, text);
                 this.saloonInfo = string.Concat(this.saloonInfo, "\n");
                 this.dedicatedLinesForSaloonInfo += numberOfLines;
-                this._lblsaloonFacture.Size = new System.Drawing.Size(272, 20 * (this.dedicatedLinesForSaloonInfo + 1));
-                this._lblsaloonFacture.Visible = true;
-                this._lblsaloonFacture.Text = this.saloonInfo.Trim();
+                this._lblSaloonFacture.Size = new System.Drawing.Size(272, 20 * (this.dedicatedLinesForSaloonInfo + 1));
+                this._lblSaloonFacture.Visible = true;
+                this._lblSaloonFacture.Text = this.saloonInfo.Trim();
             }
             foreach (Control control in base.Controls)
             {
-                if (control.Top <= this._lblsaloonFacture.Top)
+                if (control.Top <= this._lblSaloonFacture.Top)
                 {
                     continue;
                 }
@@ -829,7 +829,7 @@ namespace RalreVel.Kiosk.Printer.Uc
             this.label1 = new System.Windows.Forms.Label();
             this.labelUnitPriceList = new System.Windows.Forms.Label();
             this._lblPayOffType = new System.Windows.Forms.Label();
-            this._lblsaloonFacture = new System.Windows.Forms.Label();
+            this._lblSaloonFacture = new System.Windows.Forms.Label();
             this._lblEditedFactureCount = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
             this.label4 = new System.Windows.Forms.Label();
@@ -1221,12 +1221,12 @@ namespace RalreVel.Kiosk.Printer.Uc
             this._lblPayOffType.TabIndex = 145;
             this._lblPayOffType.Text = "نحوه ی تسویه";
             this._lblPayOffType.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this._lblsaloonFacture.Font = new System.Drawing.Font("B Yekan", 8.25f, System.Drawing.FontStyle.Bold);
-            this._lblsaloonFacture.Location = new System.Drawing.Point(11, 509);
-            this._lblsaloonFacture.Name = "_lblsaloonFacture";
-            this._lblsaloonFacture.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this._lblsaloonFacture.Size = new System.Drawing.Size(13, 20);
-            this._lblsaloonFacture.TabIndex = 148;
+            this._lblSaloonFacture.Font = new System.Drawing.Font("B Yekan", 8.25f, System.Drawing.FontStyle.Bold);
+            this._lblSaloonFacture.Location = new System.Drawing.Point(11, 509);
+            this._lblSaloonFacture.Name = "_lblSaloonFacture";
+            this._lblSaloonFacture.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
+            this._lblSaloonFacture.Size = new System.Drawing.Size(13, 20);
+            this._lblSaloonFacture.TabIndex = 148;
             this._lblEditedFactureCount.Font = new System.Drawing.Font("B Yekan", 9f);
             this._lblEditedFactureCount.Location = new System.Drawing.Point(7, 3);
             this._lblEditedFactureCount.Name = "_lblEditedFactureCount";
@@ -1308,7 +1308,7 @@ namespace RalreVel.Kiosk.Printer.Uc
             base.Controls.Add(this.label5);
             base.Controls.Add(this.label4);
             base.Controls.Add(this.label3);
-            base.Controls.Add(this._lblsaloonFacture);
+            base.Controls.Add(this._lblSaloonFacture);
             base.Controls.Add(this.labelTotalPrice);
             base.Controls.Add(this._lblPayOffType);
             base.Controls.Add(this.labelUnitPriceList);
