@@ -233,8 +233,7 @@ namespace RalreVel.Kiosk.Printer.Uc
                     {
                         continue;
                     }
-                    Control top = control;
-                    top.Top = top.Top + (value.Count * this.fontHeight - 18);
+                    control.Top += value.Count * this.fontHeight - 18;
                 }
             }
         }
@@ -380,11 +379,10 @@ namespace RalreVel.Kiosk.Printer.Uc
                     {
                         continue;
                     }
-                    Control top = control;
                     // Uses a fixed 23 px per extra row, not fontHeight. One item moves nothing; 3
                     // items move 46 px. Only controls at least one font height below this label's
                     // top are moved.
-                    top.Top = top.Top + (value.Count - 1) * 23;
+                    control.Top += (value.Count - 1) * 23;
                 }
             }
         }
@@ -443,8 +441,7 @@ namespace RalreVel.Kiosk.Printer.Uc
                     {
                         continue;
                     }
-                    Control top = control;
-                    top.Top = top.Top + num;
+                    control.Top += num;
                 }
             }
         }
@@ -596,8 +593,7 @@ namespace RalreVel.Kiosk.Printer.Uc
                 {
                     continue;
                 }
-                Control top = control;
-                top.Top = top.Top + num;
+                control.Top += num;
             }
         }
 
@@ -625,8 +621,7 @@ namespace RalreVel.Kiosk.Printer.Uc
                 {
                     continue;
                 }
-                Control top = control;
-                top.Top = top.Top + num;
+                control.Top += num;
             }
         }
 
@@ -654,8 +649,7 @@ namespace RalreVel.Kiosk.Printer.Uc
                 {
                     continue;
                 }
-                Control top = control;
-                top.Top = top.Top + num;
+                control.Top += num;
             }
         }
 
@@ -683,11 +677,10 @@ namespace RalreVel.Kiosk.Printer.Uc
                 {
                     continue;
                 }
-                Control top = control;
                 // With empty text the move is numberOfLines*10 - 12, so passing 0 lines pulls the
                 // controls below up 12 px. Controls less than 10 px below this label's top are not
                 // moved.
-                top.Top += numberOfLines * 10 + (num < 0 ? num : 0);
+                control.Top += numberOfLines * 10 + (num < 0 ? num : 0);
             }
             this.labelRestaurant.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
         }
