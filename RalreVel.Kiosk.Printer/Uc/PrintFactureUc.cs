@@ -254,13 +254,7 @@ namespace RalreVel.Kiosk.Printer.Uc
                     // later rows stay aligned with the name column.
                     if (value[num] == -1)
                     {
-                        Label label = this.labelQuantityList;
-                        string str = label.Text;
-                        if (str == null)
-                        {
-                            str = "";
-                        }
-                        label.Text = str;
+                        this.labelQuantityList.Text += "";
                     }
                     else if (value[num] - Math.Truncate(value[num]) > 0)
                     {
@@ -309,13 +303,7 @@ namespace RalreVel.Kiosk.Printer.Uc
                     // -1 leaves the row blank but keeps the newline so rows stay aligned.
                     if (value[num] == -1)
                     {
-                        Label label = this.labelPriceList;
-                        string str = label.Text;
-                        if (str == null)
-                        {
-                            str = "";
-                        }
-                        label.Text = str;
+                        this.labelPriceList.Text += "";
                     }
                     else
                     {
@@ -341,13 +329,7 @@ namespace RalreVel.Kiosk.Printer.Uc
                     // -1 leaves the row blank but keeps the newline so rows stay aligned.
                     if (value[num] == -1)
                     {
-                        Label label = this.labelUnitPriceList;
-                        string str = label.Text;
-                        if (str == null)
-                        {
-                            str = "";
-                        }
-                        label.Text = str;
+                        this.labelUnitPriceList.Text += "";
                     }
                     else
                     {
