@@ -2,32 +2,32 @@ namespace RalreVel.Kiosk.Printer.Helpers
 {
     public class StringUtility
     {
-        public static string GetCommaDelimitedNumber(string StrIn)
+        public static string GetCommaDelimitedNumber(string strIn)
         {
-            int _len = StrIn.Length;
-            int _ctr;
-            int _nxt3 = 0;
-            string _retStr = "";
+            int len = strIn.Length;
+            int ctr;
+            int digitsInGroup = 0;
+            string retStr = "";
 
             // An empty input prints as "0" because the loop below adds nothing.
-            if (_len == 0)
+            if (len == 0)
             {
-                _retStr = "0";
+                retStr = "0";
             }
 
             // Walks from the rightmost character and adds a comma before every third one, so
             // "1234567" becomes "1,234,567".
-            for (_ctr = _len; _ctr > 0; _ctr--)
+            for (ctr = len; ctr > 0; ctr--)
             {
-                if (_nxt3 == 3)
+                if (digitsInGroup == 3)
                 {
-                    _retStr = "," + _retStr;
-                    _nxt3 = 0;
+                    retStr = "," + retStr;
+                    digitsInGroup = 0;
                 }
-                _retStr = StrIn.Substring(_ctr - 1, 1) + _retStr;
-                _nxt3++;
+                retStr = strIn.Substring(ctr - 1, 1) + retStr;
+                digitsInGroup++;
             }
-            return _retStr;
+            return retStr;
         }
 
         public static string TrimLongStringLength(string strIn, int len)
