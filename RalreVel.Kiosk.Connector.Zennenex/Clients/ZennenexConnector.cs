@@ -421,11 +421,11 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
         {
             try
             {
-                var wareCategoryIdList = new List<int>();
-                var waersDto = _wareService.GetStoreWares(_storeId, onlineCategoryDto.Wares.Select(e => e.Id).ToList()).ToList();
+                var wareIdList = new List<int>();
+                var storeWares = _wareService.GetStoreWares(_storeId, onlineCategoryDto.Wares.Select(e => e.Id).ToList()).ToList();
                 foreach (var wareDto in onlineCategoryDto.Wares)
                 {
-                    var ware = waersDto.FirstOrDefault(w => w.StoreWareId == wareDto.Id.ToString());
+                    var ware = storeWares.FirstOrDefault(w => w.StoreWareId == wareDto.Id.ToString());
                     if (ware == null)
                     {
                         ware = new Ware
@@ -451,7 +451,7 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
                         _wareService.SaveChanges();
                     }
                     HandleImageWare(ware.Id, wareDto);
-                    wareCategoryIdList.Add(ware.Id);
+                    wareIdList.Add(ware.Id);
                     if (!category.Wares.Contains(ware))
                     {
                         _categoryService.AddWare(category, ware);
@@ -462,12 +462,12 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
                 }
                 // Uses the ids collected in this loop. A ware that appears in the response
                 // survives even if its link was just added.
-                var wareToDeleted = category.Wares.Where(w => !wareCategoryIdList.Contains(w.Id)).ToList();
-                if (wareToDeleted.Count > 0)
+                var waresToDelete = category.Wares.Where(w => !wareIdList.Contains(w.Id)).ToList();
+                if (waresToDelete.Count > 0)
                 {
-                    _wareService.DeleteRange(wareToDeleted);
+                    _wareService.DeleteRange(waresToDelete);
 
-                    category.Wares.DeleteRange(wareToDeleted);
+                    category.Wares.DeleteRange(waresToDelete);
                 }
                 _categoryService.SaveChanges();
 
