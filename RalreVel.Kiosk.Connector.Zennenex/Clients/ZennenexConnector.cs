@@ -358,9 +358,9 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
             }
         }
 
-        private void RemoveCategoriesImages(List<int> categorisIds)
+        private void RemoveCategoriesImages(List<int> categoryIds)
         {
-            foreach (var id in categorisIds)
+            foreach (var id in categoryIds)
             {
                 RemoveCategoryImages(id);
             }
