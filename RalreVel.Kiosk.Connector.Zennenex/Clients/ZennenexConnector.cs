@@ -758,7 +758,7 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
         /// </summary>
         private async Task<OrderResult> PlaceOrderAsync(Order order)
         {
-            var cts = new CancellationToken();
+            var cancellationToken = new CancellationToken();
             try
             {
                 int totalPrice;
@@ -778,14 +778,14 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
 
                 var content = new StringContent(JsonConvert.SerializeObject(orderDto), Encoding.UTF8, "application/json");
 
-                var response = _client.PostAsync(UrlPlaceOrder, content, cts).Result;
+                var response = _client.PostAsync(UrlPlaceOrder, content, cancellationToken).Result;
 
                 if (response == null || !response.IsSuccessStatusCode)
                 {
                     Logger.Error(response == null ? "response is null" : "Response:" + response.StatusCode);
                     return new OrderResult { OrderId = -1, Message = "در هنگام ارسال سفارش خطایی رخ داده است." };
                 }
-                var result = await response.Content.ReadAsAsync<ResultDtoPlaceOrder>(cts);
+                var result = await response.Content.ReadAsAsync<ResultDtoPlaceOrder>(cancellationToken);
                 if (result.ResultType != 1)
                 {
                     Logger.Error("Client Response:" + result.Message);
