@@ -437,7 +437,7 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
                             DiscountPercent = wareDto.DiscountPercent,
                             TaxPercent = wareDto.TaxPercent,
                             TaxPrice = CalculateTaxPrice(wareDto.TaxPercent, wareDto.Price),
-                            DayOfWeek = (DayInWeek)(int)wareDto.DayOfWeek,
+                            DayOfWeek = (DayInWeek)wareDto.DayOfWeek,
                             Description = wareDto.Description,
                             Ingredients = wareDto.Ingredients,
                             Name = wareDto.Name
@@ -502,7 +502,7 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
             ware.DiscountPercent = wareDto.DiscountPercent;
             ware.TaxPercent = wareDto.TaxPercent;
             ware.TaxPrice = CalculateTaxPrice(wareDto.TaxPercent, wareDto.Price);
-            ware.DayOfWeek = (DayInWeek)(int)wareDto.DayOfWeek;
+            ware.DayOfWeek = (DayInWeek)wareDto.DayOfWeek;
             ware.Description = wareDto.Description;
             ware.Ingredients = wareDto.Ingredients;
             ware.Name = wareDto.Name;
