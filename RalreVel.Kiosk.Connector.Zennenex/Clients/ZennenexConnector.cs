@@ -786,7 +786,7 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
                     return new OrderResult { OrderId = -1, Message = "در هنگام ارسال سفارش خطایی رخ داده است." };
                 }
                 var result = await response.Content.ReadAsAsync<ResultDtoPlaceOrder>(cancellationToken);
-                if (result.ResultType != 1)
+                if (result.ResultType != (int)ResultType.Success)
                 {
                     Logger.Error("Client Response:" + result.Message);
                     return new OrderResult { OrderId = -1, Message = "در هنگام ارسال سفارش خطایی رخ داده است." };
