@@ -713,8 +713,7 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
             var cts = new CancellationTokenSource();
             try
             {
-                Task<HttpResponseMessage> responseTask = _client.GetAsync(string.Format(UrlGetStoreStatus, _interfaceKey), cts.Token);
-                var response = responseTask.Result;
+                var response = _client.GetAsync(string.Format(UrlGetStoreStatus, _interfaceKey), cts.Token).Result;
                 if (response == null || !response.IsSuccessStatusCode)
                 {
                     UpdateStoreStatus(StoreOnlineStatus.Disabled);
@@ -727,9 +726,8 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
                 resultDto.Status = 0;
                 Logger.Error("WebException occured");
             }
-            catch (TaskCanceledException e)
+            catch (TaskCanceledException)
             {
-                var isTimeout = e.CancellationToken == cts.Token;
                 resultDto.Status = 0;
                 Logger.Error("TaskCanceledException occured");
             }
