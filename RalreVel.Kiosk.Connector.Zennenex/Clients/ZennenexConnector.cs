@@ -703,13 +703,13 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
         }
 
         /// <summary>
-        /// Every failure path stores and returns status 0. A non-success response stores and
+        /// Every failure path stores and returns status 0 (Disabled). A non-success response stores and
         /// returns Disabled directly. Otherwise, the remote Status number is cast straight to
         /// StoreOnlineStatus.
         /// </summary>
         private async Task<StoreOnlineStatus> GetStoreStatusAsync()
         {
-            var resultDto = new ResultDtoStoreStatus { Status = 0 };
+            var resultDto = new ResultDtoStoreStatus { Status = (int)StoreOnlineStatus.Disabled };
             var cts = new CancellationTokenSource();
             try
             {
@@ -723,17 +723,17 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
             }
             catch (WebException)
             {
-                resultDto.Status = 0;
+                resultDto.Status = (int)StoreOnlineStatus.Disabled;
                 Logger.Error("WebException occured");
             }
             catch (TaskCanceledException)
             {
-                resultDto.Status = 0;
+                resultDto.Status = (int)StoreOnlineStatus.Disabled;
                 Logger.Error("TaskCanceledException occured");
             }
             catch (Exception e)
             {
-                resultDto.Status = 0;
+                resultDto.Status = (int)StoreOnlineStatus.Disabled;
                 Logger.Error("Default exception occured: " + e.Message);
             } 
             Task.WaitAll();
