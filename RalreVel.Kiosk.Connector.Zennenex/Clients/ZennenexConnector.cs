@@ -221,7 +221,7 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
         /// categories missing from the response are removed. Only after all that is the store
         /// marked Enabled. Any exception is logged and skips the Enabled update.
         /// </summary>
-        private void GetMenuAsync()
+        private void SyncMenu()
         {
             try
             {
@@ -691,7 +691,7 @@ namespace RalreVel.Kiosk.Connector.Zennenex.Clients
         public Store Store { get; private set; }
         public void GetMenu()
         {
-            GetMenuAsync();
+            SyncMenu();
         }
 
         /// <summary>
